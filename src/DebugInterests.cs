@@ -1,0 +1,16 @@
+/// <summary>
+/// Being const, these values are compiled into each caller, so changing one means rebuilding the
+/// callers.
+/// </summary>
+public class DebugInterests
+{
+	public const string S = "server";
+	public const string D = "database";
+	public const string A = "assetsmanager";
+	public const string IO = "io";
+	public const string AL = "developer_one";
+	public const string NK = "developer_two";
+	public const string NC = "developer_three";
+	public const string BE = "developer_four";
+	public const string ME = "developer_five";
+}

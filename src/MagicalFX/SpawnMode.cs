@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace MagicalFX {
+	public enum SpawnMode { Static, OnDirection };
+
+}

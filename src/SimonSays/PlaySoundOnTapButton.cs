@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using Utils;
+
+namespace SimonSays
+{
+    /// <summary>
+    /// Plays this button's sound after delay seconds when TapButtonEvent names the button.
+    /// </summary>
+    public class PlaySoundOnTapButton : MonoBehaviour
+    {
+        [SerializeField]
+        private Data sound;
+        [SerializeField]
+        private SSButton button;
+        [SerializeField]
+        private float delay;
+
+        private AudioManager audioManager;
+
+        public void SetAudioAsset(AudioAsset asset)
+        {
+            sound.audioAsset = asset;
+        }
+
+        protected void Awake()
+        {
+            audioManager = Dependencies.Get<AudioManager>();
+        }
+        protected void OnEnable()
+        {
+            GlobalEvents.AddListener<TapButtonEvent>(OnAnimationEvent);
+        }
+        protected void OnDisable()
+        {
+            GlobalEvents.RemoveListener<TapButtonEvent>(OnAnimationEvent);
+        }
+        private void OnAnimationEvent(TapButtonEvent evt)
+        {
+            //if a button is null the sound will always play 
+            if (button == null)
+            {
+                Debug.LogWarning("[PlaySoundOnTapButton] Button is not filled in correctly playing sound without target in: " + delay + " seconds");
+                // Invoke looks up the method by name, so renaming PlaySound breaks it silently.
+                Invoke("PlaySound", delay);
+            }
+            else if (evt.Button == button)
+            {
+                Invoke("PlaySound", delay);
+            }
+
+        }
+
+        /// <summary>
+        /// Reads the asset when it plays, so a swap during the delay changes what is heard.
+        /// </summary>
+        private void PlaySound()
+        {
+            audioManager.Play(sound.audioAsset, false);
+        }
+
+
+        [Serializable]
+        private struct Data
+        {
+            public string name;
+            public AudioAsset audioAsset;
+        }
+    }
+}

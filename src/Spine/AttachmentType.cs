@@ -1,0 +1,5 @@
+namespace Spine {
+	public enum AttachmentType {
+		region = 0, boundingbox, mesh, weightedmesh, linkedmesh, weightedlinkedmesh
+	}
+}

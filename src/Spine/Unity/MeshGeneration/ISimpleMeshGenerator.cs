@@ -1,0 +1,7 @@
+namespace Spine.Unity.MeshGeneration {
+	public interface ISimpleMeshGenerator {
+		UnityEngine.Mesh GenerateMesh (Skeleton skeleton);
+		UnityEngine.Mesh LastGeneratedMesh { get; }
+		float Scale { set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Utils
+{
+	public interface ICommunicant
+	{
+		void RegisterEventDispatcher( IEventDispatcher eventDispatcher );
+	}
+}

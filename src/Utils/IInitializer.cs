@@ -1,0 +1,7 @@
+namespace Utils
+{
+	public interface IInitializer
+	{
+		bool Done { get; }
+	}
+}
