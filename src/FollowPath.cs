@@ -12,7 +12,7 @@ public class FollowPath : MonoBehaviour {
 	private bool loop;
 	[SerializeField]
 	private float speed;
-	private bool triggered;
+	protected bool triggered;
 	private int counter;
 	#endregion
 
@@ -23,12 +23,12 @@ public class FollowPath : MonoBehaviour {
 		}
 	}
 
-	public void Trigger() {
+	public virtual void Trigger() {
 		counter = 0;
 		triggered = true;
 	}
 	
-	private void Update () {
+	protected virtual void Update () {
 		if (counter < path.Length && triggered) {
 			// speed is a per-frame step, not per second, so movement depends on frame rate.
 			transform.position = Vector3.MoveTowards(transform.position, path[counter].position, speed);

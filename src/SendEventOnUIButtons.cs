@@ -5,7 +5,7 @@ using Utils;
 public class SendEventOnUIButtons : MonoBehaviour
 {
     [SerializeField]
-    Button[] buttons;
+    UnityEngine.UI.Button[] buttons;
 
     IEventDispatcher eventDispatcher;
 

@@ -26,6 +26,11 @@ public class UIPatriarchControl : MonoBehaviour
 
     public bool isTimeControl=true;
 
+    /// <summary>
+    /// Raised on a correct answer, before the gate closes.
+    /// </summary>
+    public event System.Action onAnswerCorrect = () => { };
+
     void Awake()
     {
         instance = this;
@@ -139,6 +144,7 @@ public class UIPatriarchControl : MonoBehaviour
     public void SuccessPass()
     {
         Debug.Log("家长控制通过");
+        onAnswerCorrect();
         gameObject.SetActive(false);
         if (PlayerPrefs.GetInt("PatriarchControl",0)==1)
         {
@@ -151,6 +157,14 @@ public class UIPatriarchControl : MonoBehaviour
        
         Recover();
         RandomNumCreat();
+    }
+
+    /// <summary>
+    /// Shows the gate, as the lock of a Utils.Button does.
+    /// </summary>
+    public void DisplayParentalLock()
+    {
+        gameObject.SetActive(true);
     }
 
     //返回

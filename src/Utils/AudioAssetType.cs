@@ -8,6 +8,10 @@ namespace Utils
 		BACKGROUND,
 		CRYPT_MUSIC,
 		EFFECT,
-		SCORE
+		SCORE,
+		SFX,
+		MUSIC,
+		VOICE_OVER,
+		CHARACTER_MUSIC
 	}
 }

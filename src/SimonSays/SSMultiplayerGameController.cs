@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace SimonSays
+{
+    /// <summary>
+    /// A player's game controller, referenced by SSMulitplayerInfo.
+    /// </summary>
+    public class SSMultiplayerGameController : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Utils
+{
+    /// <summary>
+    /// A service Dependencies creates once and disposes.
+    /// </summary>
+    public interface IDependency : IDisposable
+    {
+    }
+}

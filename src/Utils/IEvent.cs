@@ -1,0 +1,9 @@
+namespace Utils
+{
+    /// <summary>
+    /// Marks what an IEventDispatcher carries.
+    /// </summary>
+    public interface IEvent
+    {
+    }
+}

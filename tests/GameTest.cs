@@ -1,0 +1,55 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+using Utils;
+
+/// <summary>
+/// Base of every test: a fresh engine, no game-wide listeners and no shared dependencies left from
+/// an earlier test, as at a new start of the game.
+/// </summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        EngineHost.Reset();
+        var dispatcher = typeof(GlobalEvents).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        ((IDictionary)dispatcher.GetType().GetField("listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dispatcher)).Clear();
+        ((IDictionary)typeof(Dependencies).GetField("dependencies", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+    }
+
+    /// <summary>An inactive object, so that nothing awakes until the scene is loaded with SetActive(true).</summary>
+    protected static GameObject Inactive(string name, Transform parent = null)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        if (parent != null)
+        {
+            go.transform.SetParent(parent, false);
+        }
+        return go;
+    }
+
+    protected static T Add<T>(GameObject go, params object[] fields) where T : Component
+    {
+        var c = go.AddComponent<T>();
+        for (int i = 0; i < fields.Length; i += 2)
+        {
+            EngineHost.SetField(c, (string)fields[i], fields[i + 1]);
+        }
+        return c;
+    }
+
+    protected static AudioAsset Asset(string name, float seconds = 1f)
+    {
+        var asset = ScriptableObject.CreateInstance<AudioAsset>();
+        asset.name = name;
+        EngineHost.SetField(asset, "audioClip", AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false));
+        return asset;
+    }
+
+    protected static void Seconds(float seconds, float dt = 1f / 60f)
+    {
+        EngineHost.RunFrames((int)Math.Ceiling(seconds / dt), dt);
+    }
+}
