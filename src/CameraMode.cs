@@ -80,9 +80,7 @@ public class CameraMode : MonoBehaviour {
 			if (!smallAspect) {
 				for (int i = cameras.Count - 1; i >= 0; i--) {
 					cameras[i].orthographicSize = 8.3f;
-					// The x-start still uses the same formula as the horizontal layout, while each
-					// view takes full width and half height.
-					cameras[i].rect = new Rect(new Vector2(0.5f + 0.5f * (i - 1), 0), new Vector2(1f, 0.5f));
+					cameras[i].rect = new Rect(new Vector2(0, 0.5f + 0.5f * (i - 1)), new Vector2(1f, 0.5f));
 				}
 			} else {
 				for (int i = cameras.Count - 1; i >= 0; i--) {

@@ -9,6 +9,8 @@ namespace UnityEngine
     {
         public static int ScreenWidth = 1920, ScreenHeight = 1080;
         public static readonly List<string> Log = new List<string>();
+        /// <summary>Texts the last OnGUI pass drew (labels, boxes, buttons), in order.</summary>
+        public static readonly List<string> GUIText = new List<string>();
         public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
 
         /// <summary>Forgets every object, asset and record and puts time, input and settings back to their start.</summary>
@@ -22,6 +24,7 @@ namespace UnityEngine
             Application.Reset();
             Random.InitState(0);
             Log.Clear();
+            GUIText.Clear();
             ScreenWidth = 1920;
             ScreenHeight = 1080;
             SystemLanguage = SystemLanguage.English;

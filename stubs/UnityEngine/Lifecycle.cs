@@ -222,6 +222,7 @@ namespace UnityEngine
             Coroutines.Run(false);
             RunInvokes();
             Phase("LateUpdate");
+            EngineHost.GUIText.Clear();
             Phase("OnGUI");
             Coroutines.Run(true);
             for (int i; (i = pendingDestroys.FindIndex(p => p.due <= Time.time)) >= 0;)
