@@ -1,0 +1,109 @@
+using StateEvents;
+using UnityEngine;
+using UnityEngine.UI;
+using Utils;
+using Xunit;
+
+public class WebViewTests : GameTest
+{
+    private int menus;
+    private readonly GameObject scene;
+    private readonly WebViewComponent webview;
+    private readonly Image backImage;
+
+    /// <summary>A board with a web page button, a back button and the exit on Escape, joined to one dispatcher.</summary>
+    public WebViewTests()
+    {
+        scene = Inactive("Menu");
+        EngineHost.RegisterResource("AudioMixer", new UnityEngine.Audio.AudioMixer());
+        var events = scene.AddComponent<LocalEvents>();
+        events.AddListener<GoToMainMenuEvent>(e => menus++);
+        var cam = Inactive("Main Camera", scene.transform);
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+        webview = Inactive("WebView", scene.transform).AddComponent<WebViewComponent>();
+        var button = Inactive("Privacy", scene.transform);
+        Add<WebViewButton>(button, "webview", webview, "url", "http://example.org/privacy", "area", button.AddComponent<BoxCollider2D>());
+        var back = Inactive("Back", scene.transform);
+        back.transform.position = new Vector3(3, 3, 0);
+        backImage = back.AddComponent<Image>();
+        var exit = Inactive("Exit", scene.transform).AddComponent<ExitGame>();
+        ICommunicantUtils.RegisterEventDispatcher(events, null, Add<BackButton>(back, "area", back.AddComponent<BoxCollider2D>()), exit);
+        foreach (Transform t in scene.transform)
+        {
+            t.gameObject.SetActive(true);
+        }
+    }
+
+    private static void Tap(Vector3 world)
+    {
+        Vector2 p = Camera.main.WorldToScreenPoint(world);
+        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Began });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Ended });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches();
+        EngineHost.RunFrame();
+    }
+
+    private static void Escape()
+    {
+        EngineHost.SetKey(KeyCode.Escape, true);
+        EngineHost.RunFrame();
+        EngineHost.SetKey(KeyCode.Escape, false);
+        EngineHost.RunFrame();
+    }
+
+    [Fact]
+    public void PageOpensLocksBackAndExitAndClosesAndTheTweetLinkIsTranslated()
+    {
+        var hidden = Inactive("Buttons", scene.transform);
+        hidden.SetActive(true);
+        var panel = Inactive("Panel", scene.transform);
+        var mainMenuWebview = Add<MainMenuWebviewButton>(panel, "webview", webview, "objectsToDissable", new[] { hidden });
+        scene.SetActive(true);
+
+        Tap(Vector3.zero);
+        Assert.Equal("OpenURL http://example.org/privacy", EngineHost.Log[0]);
+        Assert.Equal(0, backImage.color.a);
+        Escape();
+        Assert.Equal(0, menus);
+        Assert.Equal(1, backImage.color.a);
+
+        panel.SetActive(true);
+        Assert.False(hidden.activeSelf);
+        mainMenuWebview.HideWebview();
+        Assert.True(hidden.activeSelf);
+
+        EngineHost.SystemLanguage = SystemLanguage.German;
+        var info = ScriptableObject.CreateInstance<GlobalAppInfoData>();
+        EngineHost.SetField(info, "gameName", "Jam Town");
+        EngineHost.SetField(info, "onelink", "http://onelink.to/jt");
+        EngineHost.RegisterResource("GlobalAppInfoData", info);
+        Add<Twitter>(Inactive("Share", scene.transform), "webview", webview).ShareToTwitter();
+        Assert.Equal("OpenURL http://twitter.com/intent/tweet?text=Jam%20Town%20-%20Komm%20und%20spiel%20dieses%20lustige%20Musikspiel%20mit%20mir!%20%3A%20http%3A%2F%2Fonelink.to%2Fjt&amp;lang=de", EngineHost.Log[1]);
+
+        var label = Inactive("Invite", scene.transform);
+        var text = label.AddComponent<Text>();
+        Add<LocaliseText>(label, "text", text, "textFilePath", "JTFTranslations");
+        label.SetActive(true);
+        EngineHost.RunFrame();
+        Assert.Equal("Komm und spiel dieses lustige Musikspiel mit mir!", text.text);
+    }
+
+    [Fact]
+    public void ClosingAPageThatIsNotOpenLeavesBackAndExitWorking()
+    {
+        int closed = 0;
+        GlobalEvents.AddListener<WebViewEvent>(e => closed += e.Key == "Closed" ? 1 : 0);
+        scene.SetActive(true);
+        Escape();
+        Assert.Equal(1, closed);
+        Assert.Equal(1, menus);
+        Assert.Equal(1, backImage.color.a);
+
+        Tap(new Vector3(3, 3, 0));
+        Seconds(1.1f);
+        Assert.Equal(2, menus);
+    }
+}
