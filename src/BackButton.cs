@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Back button that fades out, sends the go-to-main-menu event, then fades back in; it locks while
-/// a web view is open.
+/// a web view is open and once a board is completed.
 /// </summary>
 public class BackButton : Utils.Button, ICommunicant {
 
@@ -36,11 +36,13 @@ public class BackButton : Utils.Button, ICommunicant {
 		// Sets the field from Utils.Button on every enable.
 		wiggleRoom = 20f;
 		GlobalEvents.AddListener <WebViewEvent>(DisableButton);
+		GlobalEvents.AddListener <BackButtonCompletionEvent>(DisableButton);
 	}
 
 	void OnDisable ()
 	{
 		GlobalEvents.RemoveListener <WebViewEvent>(DisableButton);
+		GlobalEvents.RemoveListener <BackButtonCompletionEvent>(DisableButton);
 	}
 
 	void DisableButton (WebViewEvent evt)
@@ -53,6 +55,13 @@ public class BackButton : Utils.Button, ICommunicant {
 		} else if (evt.Key == "Closed") {
 			myImage.color = new Color (myImage.color.r, myImage.color.g, myImage.color.b, 1);
 			isLocked = false;
+		}
+	}
+
+	void DisableButton (BackButtonCompletionEvent evt)
+	{
+		if (evt.Key == "Disable") {
+			isLocked = true;
 		}
 	}
 

@@ -3,16 +3,16 @@ using UnityEngine;
 using Utils;
 
 /// <summary>
-/// Counts for one board: readonly totals loaded from PlayerPrefs at construction, plus session
-/// counts that are added on top when saved.
+/// Counts for one board: totals loaded from PlayerPrefs at construction, plus session counts that
+/// are added on top when saved.
 /// </summary>
 public class GameboardTrackingData : IDisposable
 {
     public readonly int ID;
-    public readonly int NumTimesStarted;
-    public readonly int NumTimesStartedAfterFinish;
-    public readonly int NumTimesStopped;
-    public readonly int NnumTimesFinished;
+    public int NumTimesStarted;
+    public int NumTimesStartedAfterFinish;
+    public int NumTimesStopped;
+    public int NnumTimesFinished;
 
     public GameboardTrackingData(int id)
     {
@@ -78,7 +78,7 @@ public class GameboardTrackingData : IDisposable
 
     /// <summary>
     /// Writes the loaded total plus the session count for each key. Example: 4 starts loaded and 2
-    /// this session writes 6. The loaded totals themselves never change.
+    /// this session writes 6.
     /// </summary>
     public void Dispose()
     {
@@ -89,12 +89,16 @@ public class GameboardTrackingData : IDisposable
     }
     
     /// <summary>
-    /// Saves first so the session counts are written before they are cleared. Active and the times
-    /// are left untouched.
+    /// Saves first and moves the session counts into the totals before they are cleared. Active and
+    /// the times are left untouched.
     /// </summary>
     public void Reset()
     {
         this.Dispose();
+        this.NumTimesStarted += this.NumTimesStartedSession;
+        this.NumTimesStartedAfterFinish += this.NumTimesStartedAfterFinishSession;
+        this.NumTimesStopped += this.NumTimesStoppedSession;
+        this.NnumTimesFinished += this.NumTimesFinishedSession;
 
         this.NumTimesStartedSession = 0;
         this.NumTimesStartedAfterFinishSession = 0;
