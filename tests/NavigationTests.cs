@@ -1,0 +1,197 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using Graphs;
+using StateEvents;
+using UnityEngine;
+using UnityEngine.Audio;
+using Utils;
+using Xunit;
+
+public class NavigationTests : GameTest
+{
+    private LocalEvents dispatcher;
+
+    private static GameObject Prefab(string name, Action<GameObject> build)
+    {
+        var go = Inactive(name);
+        build(go);
+        EngineHost.RegisterResource(name, go);
+        return go;
+    }
+
+    private static Node Node(string name, bool entry = false)
+    {
+        var node = ScriptableObject.CreateInstance<Node>();
+        EngineHost.SetField(node, "entryPoint", entry);
+        EngineHost.SetField(node, "gameObjects", name == null ? new string[0] : new[] { name });
+        return node;
+    }
+
+    private static LinkCondition On<T>() where T : IEvent
+    {
+        var c = ScriptableObject.CreateInstance<EventReceivedCondition>();
+        EngineHost.SetField(c, "event", typeof(T).FullName);
+        return c;
+    }
+
+    private static void Link(Node from, Node to, params LinkCondition[] conditions)
+    {
+        var link = ScriptableObject.CreateInstance<Link>();
+        link.To = to;
+        EngineHost.SetField(link, "conditions", conditions);
+        from.AddLink(link);
+    }
+
+    private void Run(params Node[] nodes)
+    {
+        var canvas = ScriptableObject.CreateInstance<StateCanvas>();
+        EngineHost.SetField(canvas, "nodes", nodes.ToList());
+        var scene = Inactive("Scene");
+        Add<StateMachine>(scene, "stateCanvas", canvas);
+        scene.SetActive(true);
+        dispatcher = scene.GetComponent<LocalEvents>();
+        EngineHost.RunFrame();
+    }
+
+    private static void MainCamera()
+    {
+        var cam = new GameObject("Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.transform.position = new Vector3(0, 0, -10);
+    }
+
+    private static void Tap(Vector3 at)
+    {
+        var p = Camera.main.WorldToScreenPoint(at);
+        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Began });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Ended });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches();
+    }
+
+    private static void Escape()
+    {
+        EngineHost.SetKey(KeyCode.Escape, true);
+        EngineHost.RunFrame();
+        EngineHost.SetKey(KeyCode.Escape, false);
+        EngineHost.RunFrames(2);
+    }
+
+    private static bool Live(string name)
+    {
+        return GameObject.Find(name + "(Clone)") != null;
+    }
+
+    private int Listeners<T>()
+    {
+        var inner = typeof(LocalEvents).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dispatcher);
+        var all = (IDictionary)typeof(EventDispatcher).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(inner);
+        return all.Contains(typeof(T)) ? ((IList)all[typeof(T)]).Count : 0;
+    }
+
+    [Fact]
+    public void IntroMovieLeadsToMenuWhoseButtonFadesToTheBoardAndEscapeReturns()
+    {
+        var mixer = new AudioMixer();
+        mixer.ExposeParameter("MusicGroup", 0);
+        EngineHost.RegisterResource("AudioMixer", mixer);
+        MainCamera();
+        Prefab("Intro", go => Add<Play>(go, "path", "intro.mp4"));
+        Prefab("Menu", go =>
+        {
+            Add<DisposeChannels>(go);
+            var button = new GameObject("Board1");
+            button.transform.SetParent(go.transform);
+            button.transform.position = new Vector3(2, 1, 0);
+            Add<MainMenuButton>(button, "gameboard", 1, "area", button.AddComponent<BoxCollider2D>());
+        });
+        Prefab("Board", go => Add<ExitGame>(go));
+        Node intro = Node("Intro", true), menu = Node("Menu"), board = Node("Board");
+        Link(intro, menu, On<GoToMainMenuEvent>());
+        Link(menu, board, On<GoToGameboardOneEvent>());
+        Link(board, menu, On<GoToMainMenuEvent>());
+        Run(intro, menu, board);
+        EngineHost.RunFrame();
+        Assert.Equal("PlayFullScreenMovie intro.mp4", EngineHost.Log.Single());
+        Assert.True(Live("Menu") && !Live("Intro"));
+
+        var music = Dependencies.Get<AudioManager>().Play(Asset("music"), true);
+        Tap(new Vector3(2, 1, 0));
+        Seconds(0.5f);
+        var fade = GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>();
+        Assert.InRange(fade.color.a, 0.4f, 0.6f);
+        mixer.GetFloat("MusicGroup", out float level);
+        Assert.InRange(level, -50, -30);
+        Assert.True(Live("Menu") && !music.IsClaimed);
+        Seconds(0.6f);
+        Assert.True(Live("Board") && !Live("Menu"));
+        Assert.Equal(1, PlayerPrefs.GetInt("selectedLvl"));
+
+        Escape();
+        Assert.True(Live("Menu") && !Live("Board"));
+    }
+
+    [Fact]
+    public void LinkWithSeveralConditionsIsTakenWhenAllHold()
+    {
+        Prefab("B", go => { });
+        var timed = ScriptableObject.CreateInstance<TimedCondition>();
+        EngineHost.SetField(timed, "delay", 1f);
+        Node a = Node(null, true), b = Node("B");
+        Link(a, b, On<GoToMainMenuEvent>(), timed, On<GoToTutorialEvent>());
+        Run(a, b);
+
+        dispatcher.Invoke(new GoToMainMenuEvent());
+        Seconds(1.1f);
+        Assert.False(Live("B"));
+        dispatcher.Invoke(new GoToTutorialEvent());
+        EngineHost.RunFrame();
+        Assert.True(Live("B"));
+    }
+
+    [Fact]
+    public void NodeLeftAndEnteredAgainKeepsOneListenerPerCondition()
+    {
+        Node a = Node(null, true), b = Node(null);
+        Link(a, b, On<GoToMainMenuEvent>());
+        Link(b, a, On<GoToTutorialEvent>(), On<GoToTutorialEvent>());
+        Run(a, b);
+
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal(1, Listeners<GoToMainMenuEvent>());
+            Assert.Equal(0, Listeners<GoToTutorialEvent>());
+            dispatcher.Invoke(new GoToMainMenuEvent());
+            EngineHost.RunFrame();
+            Assert.Equal(0, Listeners<GoToMainMenuEvent>());
+            Assert.Equal(2, Listeners<GoToTutorialEvent>());
+            dispatcher.Invoke(new GoToTutorialEvent());
+            EngineHost.RunFrame();
+        }
+    }
+
+    [Fact]
+    public void UnknownEventTypeNameInAButtonSendsNothingAndLogs()
+    {
+        MainCamera();
+        Prefab("A", go =>
+        {
+            Add<AndroidBackButton>(go, "event", "StateEvents.NoSuchEvent");
+            Add<Alverix.EventSenderButton>(go, "event", "StateEvents.NoSuchEvent", "area", go.AddComponent<BoxCollider2D>());
+        });
+        var errors = new System.Collections.Generic.List<string>();
+        Application.logMessageReceived += (message, trace, type) => { if (type == LogType.Exception) errors.Add(message); };
+        Node a = Node("A", true), b = Node(null);
+        Link(a, b, On<GoToMainMenuEvent>());
+        Run(a, b);
+
+        Tap(Vector3.zero);
+        Escape();
+        Assert.True(Live("A"));
+        Assert.Equal(2, errors.Count);
+        Assert.Contains("No type found for event: StateEvents.NoSuchEvent", errors[0]);
+    }
+}
