@@ -65,9 +65,7 @@ namespace Utils
             // advances position by (10, 0).
             this.position += new Vector2(Mathf.Abs(delta.x), Mathf.Abs(delta.y));
 
-            float swipeSquared = (this.position - this.startPosition.Value).magnitude;
-            // The length is compared against distance squared, e.g. distance 10 needs 100 units of
-            // travel.
+            float swipeSquared = (this.position - this.startPosition.Value).sqrMagnitude;
             if (swipeSquared >= distance * distance)
             {
                 OnSwipeComplete();

@@ -65,7 +65,7 @@ namespace Utils
             if (canSwipe)
             {
                 // we stopped interacting with trackpad, no swipe this update
-                if (touch.phase == TouchPhase.Ended)
+                if (Input.GetTouch(0).phase == TouchPhase.Ended)
                 {
                     // SwipeValid is cleared before OnSwipeEnded runs.
                     canSwipe = false;
