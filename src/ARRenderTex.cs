@@ -11,7 +11,7 @@ public class ARRenderTex : MonoBehaviour
 
     void Start()
     {
-        if(transform.name == "AR_14")
+        if(transform.name.StartsWith("AR_14"))
         {
             // The AR_14 scene starts freestyle mode as soon as it loads.
             Utils.GlobalEvents.Invoke(new SimonSays.StartFreestyleEvent());

@@ -140,9 +140,7 @@ public class AR_14 : MonoBehaviour {
             if (timer <= 0)
             {
                 isPlay = true;//真正开始
-                // The timer takes the length of the clip assigned before cli replaces it, so the
-                // sequence lasts that earlier clip's length, not cli's.
-                timer = auds.clip.length;
+                timer = cli.length;
                 auds.clip = cli;
                 auds.Play();
 

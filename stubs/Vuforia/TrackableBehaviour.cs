@@ -23,8 +23,11 @@ namespace Vuforia
 
 		public Status CurrentStatus { get; private set; }
 
-		/// <summary>The target's name in its database; set by the host side.</summary>
-		public string TrackableName { get; set; }
+		[SerializeField]
+		private string mTrackableName;
+
+		/// <summary>The target's name in its database, kept with the scene; set by the host side.</summary>
+		public string TrackableName { get { return mTrackableName; } set { mTrackableName = value; } }
 
 		public void RegisterTrackableEventHandler(ITrackableEventHandler trackableEventHandler)
 		{
