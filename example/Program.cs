@@ -38,7 +38,7 @@ public static class Program
         Add<Gameboard>(board, "id", 1);
         Add<GameboardStatusTracker>(board, "analyticComponent", Add<AnalyticComponent>(board));
         var functions = Add<GeneralGameboardFunctions>(board, "completionDelay", 0.5f);
-        Add<CompleteOnEnable>(board, "gameboardFunction", functions, "delay", 1f);
+        Add<CompleteOnEnable>(board, "gameboardFunction", functions, "delay", 2f);
         Add<ExitGame>(board);
         var backButton = Child<BackButton>(board, "BackButton", -4, 4);
         backButton.gameObject.AddComponent<Image>();
@@ -70,17 +70,20 @@ public static class Program
         Run(2);
         Console.WriteLine("> tap on the board-1 button");
         Tap(board1Button);
-        Run(4);
-        Console.WriteLine("> tap on the back button");
+        Run(5);
+        Console.WriteLine("> tap on the back button (locked: the board is completed)");
         Tap(backButton);
-        Run(3);
-        Console.WriteLine("> tap on the board-1 button");
-        Tap(board1Button);
-        Run(2);
+        Run(1);
         Console.WriteLine("> Escape");
         EngineHost.SetKey(KeyCode.Escape, true);
         Run(0.1f);
         EngineHost.SetKey(KeyCode.Escape, false);
+        Run(3);
+        Console.WriteLine("> tap on the board-1 button");
+        Tap(board1Button);
+        Run(1.5f);
+        Console.WriteLine("> tap on the back button");
+        Tap(backButton);
         Run(3);
         Console.WriteLine("Done after " + Time.frameCount + " frames.");
     }
