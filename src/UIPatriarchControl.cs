@@ -27,7 +27,7 @@ public class UIPatriarchControl : MonoBehaviour
     public bool isTimeControl=true;
 
     /// <summary>
-    /// Raised on a correct answer, before the gate closes.
+    /// Raised once, on the next correct answer, before the gate closes; returning drops its handlers.
     /// </summary>
     public event System.Action onAnswerCorrect = () => { };
 
@@ -144,7 +144,9 @@ public class UIPatriarchControl : MonoBehaviour
     public void SuccessPass()
     {
         Debug.Log("家长控制通过");
-        onAnswerCorrect();
+        System.Action answered = onAnswerCorrect;
+        onAnswerCorrect = () => { };
+        answered();
         gameObject.SetActive(false);
         if (PlayerPrefs.GetInt("PatriarchControl",0)==1)
         {
@@ -170,6 +172,7 @@ public class UIPatriarchControl : MonoBehaviour
     //返回
     public void BtnReturnOnClick()
     {
+        onAnswerCorrect = () => { };
         if (UIControls.instance)
         {
             UIControls.instance.OpenAndCloseBtnPlay(true);

@@ -1,0 +1,180 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+using Utils;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    static readonly string[] Shop = { "BtnBeaver", "BtnBees", "BtbBirds", "BtnForgs", "BtnDouble" };
+
+    /// <summary>The object at a path under parent, made (active) where missing.</summary>
+    static GameObject Go(Transform parent, string path)
+    {
+        foreach (var name in path.Split('/'))
+        {
+            var t = parent.Find(name) ?? new GameObject(name).transform;
+            t.SetParent(parent, false);
+            parent = t;
+        }
+        return parent.gameObject;
+    }
+
+    static bool On(Component c, string path) => c.transform.Find(path).gameObject.activeSelf;
+
+    static GameObject Closed(Transform parent, string path)
+    {
+        var go = Go(parent, path);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>A gate as the scene holds it: the numbers' text and nine buttons with off/on looks.</summary>
+    static T Gate<T>(Transform parent, string path) where T : UIPatriarchControl
+    {
+        var go = Closed(parent, path);
+        var gate = Add<T>(go, "TxtNumShow", Go(go.transform, "Txt").AddComponent<Text>());
+        for (int i = 1; i <= 9; i++)
+        {
+            int n = i;
+            var b = Go(go.transform, "Num" + n).AddComponent<UnityEngine.UI.Button>();
+            b.onClick.AddListener(() => gate.BtnNumOnClick(n));
+            Go(b.transform, "off");
+            Closed(b.transform, "on");
+            gate.BtnAllNum.Add(b);
+        }
+        return gate;
+    }
+
+    /// <summary>The gate's numbers, read from its text.</summary>
+    static int[] Shown(UIPatriarchControl gate) =>
+        gate.TxtNumShow.text.Split('，').Select(w => "壹贰叁肆伍陆柒捌玖".IndexOf(w) + 1).ToArray();
+
+    static void Pick(UIPatriarchControl gate, params int[] nums)
+    {
+        foreach (int n in nums) gate.BtnAllNum[n - 1].onClick.Invoke();
+    }
+
+    /// <summary>The menu scene: UI with BtnPlay and the settings UI, the kept object with the volume and pay results.</summary>
+    static UIControls Menu()
+    {
+        var ui = Inactive("UI");
+        Go(ui.transform, "BtnPlay");
+        var m = Go(ui.transform, "Menu");
+        var ctl = Add<UIControls>(m, "exitMenu", Closed(m.transform, "Exit"));
+        foreach (var p in new[] { "ParentCenter", "Shop", "AboutUS", "Audio" }) Closed(m.transform, p);
+        foreach (var b in Shop.Append("BtnFull")) Go(m.transform, "Shop/Animals/" + b).AddComponent<UnityEngine.UI.Button>();
+        foreach (var b in new[] { "BtnAudioYes", "BtnAudioNo" })
+        {
+            Go(m.transform, "Audio/yinyue/" + b + "/ImgYes");
+            Go(m.transform, "Audio/yinyue/" + b + "/ImgNo");
+        }
+        var slider = Go(m.transform, "Audio/Yinliang/Slider").AddComponent<Slider>();
+        slider.onValueChanged.AddListener(v => ctl.AudioValueChange());
+        Gate<UIPatriarchControl>(m.transform, "UIPatriarchControl");
+        var xy = Closed(m.transform, "PanelXieYi");
+        Add<XY_UI>(xy, "XY_yh", Closed(xy.transform, "yh"), "XY_ys", Closed(xy.transform, "ys"));
+        var kept = Inactive("DontDestroy");
+        Add<DontDestroy>(kept, "ui", ui);
+        Add<PayingControl>(kept);
+        kept.SetActive(true);
+        ui.SetActive(true);
+        EngineHost.RunFrame();
+        return ctl;
+    }
+
+    [Fact]
+    public void SettingsPanelSetsVolumeAndOpensPanels()
+    {
+        PlayerPrefs.SetFloat("yyaudio", 0.4f);
+        var ctl = Menu();
+        var slider = ctl.GetComponentInChildren<Slider>(true);
+        Assert.Equal(0.4f, AudioListener.volume);
+        Assert.True(On(ctl, "Audio/yinyue/BtnAudioYes/ImgYes"));
+
+        EngineHost.SetMouseButton(0, true);
+        EngineHost.RunFrame();
+        slider.value = 0;
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.Equal(0f, PlayerPrefs.GetFloat("yyaudio", 1));
+        Assert.True(On(ctl, "Audio/yinyue/BtnAudioYes/ImgNo") && On(ctl, "Audio/yinyue/BtnAudioNo/ImgYes"));
+        Assert.False(On(ctl, "Audio/yinyue/BtnAudioYes/ImgYes") || On(ctl, "Audio/yinyue/BtnAudioNo/ImgNo"));
+        slider.value = 0.6f;
+        Assert.Equal(0.6f, AudioListener.volume);
+        Assert.True(On(ctl, "Audio/yinyue/BtnAudioYes/ImgYes") && On(ctl, "Audio/yinyue/BtnAudioNo/ImgNo"));
+        EngineHost.SetMouseButton(0, false);
+
+        ctl.BtnAudioOnClick(false);
+        Assert.Equal((0f, 0f, 0f), (AudioListener.volume, PlayerPrefs.GetFloat("yyaudio"), slider.value));
+        Assert.True(On(ctl, "Audio/yinyue/BtnAudioYes/ImgNo") && On(ctl, "Audio/yinyue/BtnAudioNo/ImgYes"));
+        ctl.BtnAudioOnClick(true);
+        Assert.Equal((1f, 1f, 1f), (AudioListener.volume, PlayerPrefs.GetFloat("yyaudio"), slider.value));
+        Assert.True(On(ctl, "Audio/yinyue/BtnAudioYes/ImgYes") && On(ctl, "Audio/yinyue/BtnAudioNo/ImgNo"));
+
+        ctl.OpenAndCloseParent(true);
+        ctl.OpenAndCloseShop(true);
+        ctl.OpenAndCloseRelation(true);
+        ctl.OpenAndCloseBtnPlay(false);
+        ctl.OpenAndClosePatriarchCintrol(true);
+        Assert.True(On(ctl, "ParentCenter") && On(ctl, "Shop") && On(ctl, "AboutUS") && On(ctl, "UIPatriarchControl"));
+        Assert.False(On(ctl.transform.parent, "BtnPlay"));
+        ctl.OpenAndCloseAudio(true);
+        Assert.True(On(ctl, "Audio") && !On(ctl, "ParentCenter"));
+        ctl.OpenAndCloseExit(true);
+        Assert.True(On(ctl, "Exit") && !Tap.canClick);
+        ctl.OpenAndCloseExit(false);
+        Assert.True(!On(ctl, "Exit") && Tap.canClick);
+
+        EngineHost.SetKey(KeyCode.Escape, true);
+        EngineHost.RunFrame();
+        EngineHost.SetKey(KeyCode.Escape, false);
+        EngineHost.RunFrame();
+        Assert.True(On(ctl, "Exit"));
+        ctl.AppExit();
+        Assert.Contains("Quit", EngineHost.Log);
+    }
+
+    static void Touch(Vector2 p)
+    {
+        EngineHost.SetMousePosition(p);
+        EngineHost.SetTouches(new UnityEngine.Touch { position = p, phase = TouchPhase.Began });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches(new UnityEngine.Touch { position = p, phase = TouchPhase.Ended });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches();
+        EngineHost.RunFrame();
+    }
+
+    [Fact]
+    public void GateOpensParentPanelAndUnlocksALockedButton()
+    {
+        var ctl = Menu();
+        ctl.OpenAndClosePatriarchCintrol(true);
+        EngineHost.RunFrame();
+        var gate = UIPatriarchControl.instance;
+        int[] shown = Shown(gate);
+        Assert.Equal(3, shown.Distinct().Count());
+        Pick(gate, shown);
+        Assert.True(On(ctl, "ParentCenter") && !On(ctl, "UIPatriarchControl"));
+
+        var lk = Gate<ParentalLock>(ctl.transform, "Lock");
+        var go = Inactive("Level", ctl.transform);
+        go.transform.position = new Vector3(100, 100, 0);
+        var btn = Add<Utils.Button>(go, "type", 1, "area", go.AddComponent<BoxCollider2D>(), "parentalLock", lk);
+        int clicks = 0;
+        btn.onClickedEvent += () => clicks++;
+        go.SetActive(true);
+        Touch(new Vector2(100, 100));
+        Assert.True(lk.gameObject.activeSelf);
+        lk.BtnReturnOnClick();
+        Touch(new Vector2(100, 100));
+        Assert.Equal(0, clicks);
+        Pick(lk, Shown(lk));
+        Assert.Equal(1, clicks);
+        Assert.False(lk.gameObject.activeSelf);
+        ctl.OpenAndClosePatriarchCintrol(true);
+        Pick(gate, Shown(gate));
+        Assert.Equal(1, clicks);
+    }
+}
