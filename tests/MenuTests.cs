@@ -177,4 +177,81 @@ public class MenuTests : GameTest
         Pick(gate, Shown(gate));
         Assert.Equal(1, clicks);
     }
+
+    /// <summary>The pay scene: Deblocking with its pay UI, gate, reminder and each product's button, lock and light.</summary>
+    static Deblocking Pay()
+    {
+        var root = Inactive("PayScene");
+        var d = Go(root.transform, "Paying");
+        var objs = new GameObject[3][];
+        for (int k = 0; k < 3; k++)
+        {
+            objs[k] = PayingKind.allProducts.Select(p => Go(d.transform, p + "/" + k)).ToArray();
+        }
+        var deb = Add<Deblocking>(d, "BtnClick", objs[0], "btnLocks", objs[1], "btnSkipLocks", objs[2]);
+        Closed(d.transform, "UIPay/Pay/BtnNoClick");
+        Closed(d.transform, "EvaluteUS");
+        Gate<UIPatriarchControl>(d.transform, "UIPay/Pay/UIPatriarchControl");
+        var rem = Closed(d.transform, "UIPay/Pay/PayReminder");
+        foreach (var b in Shop) Go(rem.transform, "BtnPayFull/Animals/" + b).AddComponent<UnityEngine.UI.Button>();
+        root.SetActive(true);
+        EngineHost.RunFrame();
+        return deb;
+    }
+
+    static bool Sold(Component c, string path) => !c.transform.Find(path).GetComponent<UnityEngine.UI.Button>().interactable;
+
+    [Fact]
+    public void PayWallStaysLockedUntilAPurchaseIsReported()
+    {
+        var ctl = Menu();
+        var deb = Pay();
+        deb.OpenAndClosePatriarchCintrol(true);
+        EngineHost.RunFrame();
+        var gate = UIPatriarchControl.instance;
+        Pick(gate, Shown(gate));
+        Assert.True(On(deb, "UIPay/Pay/PayReminder") && On(deb, "UIPay/Pay/BtnNoClick"));
+        deb.Paying("bees");
+        deb.OutOrderForm("bees");
+        ctl.PayingSend("all");
+        ctl.OutOrderForm("all");
+        Assert.Equal(new[] { "AndroidCall pay bees", "AndroidCall TransmitBuyId bees", "AndroidCall pay all", "AndroidCall TransmitBuyId all" }, EngineHost.Log);
+        Seconds(1);
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.True(!deb.BtnClick[i].activeSelf && deb.btnLocks[i].activeSelf && deb.btnSkipLocks[i].activeSelf);
+            Assert.False(Sold(ctl, "Shop/Animals/" + Shop[i]) || Sold(deb, "UIPay/Pay/PayReminder/BtnPayFull/Animals/" + Shop[i]));
+        }
+
+        PayingControl.instance.PayingGet("bees");
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(i == 1, deb.BtnClick[i].activeSelf && !deb.btnLocks[i].activeSelf && !deb.btnSkipLocks[i].activeSelf);
+            Assert.Equal(i == 1, Sold(ctl, "Shop/Animals/" + Shop[i]));
+            Assert.Equal(i == 1, Sold(deb, "UIPay/Pay/PayReminder/BtnPayFull/Animals/" + Shop[i]));
+        }
+        PayingControl.instance.PayingGet("all");
+        Assert.True(deb.BtnClick.All(g => g.activeSelf) && !deb.btnLocks.Concat(deb.btnSkipLocks).Any(g => g.activeSelf));
+        Assert.True(Shop.Append("BtnFull").All(b => Sold(ctl, "Shop/Animals/" + b)));
+
+        deb.OpenAndColsePayReminder(false);
+        ctl.transform.parent.gameObject.SetActive(false);
+        deb.ReturnMain(true);
+        EngineHost.RunFrame();
+        Assert.True(ctl.isActiveAndEnabled && Tap.canClick && !deb);
+    }
+
+    [Fact]
+    public void StartLocksEveryProductButTheBoughtOne()
+    {
+        PlayerPrefs.SetInt("birds", 1);
+        var ctl = Menu();
+        var deb = Pay();
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(i == 2, deb.BtnClick[i].activeSelf);
+            Assert.Equal(i != 2, deb.btnLocks[i].activeSelf && deb.btnSkipLocks[i].activeSelf);
+            Assert.Equal(i == 2, Sold(ctl, "Shop/Animals/" + Shop[i]));
+        }
+    }
 }
