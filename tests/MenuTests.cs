@@ -178,6 +178,20 @@ public class MenuTests : GameTest
         Assert.Equal(1, clicks);
     }
 
+    [Fact]
+    public void GateTakesAnyOrderAndResetsOnAWrongPick()
+    {
+        var ctl = Menu();
+        ctl.OpenAndClosePatriarchCintrol(true);
+        EngineHost.RunFrame();
+        var gate = UIPatriarchControl.instance;
+        int[] s = Shown(gate);
+        Pick(gate, s[2], Enumerable.Range(1, 9).First(n => !s.Contains(n)), s[0]);
+        Assert.True(gate.BtnAllNum.All(b => On(b, "off") && !On(b, "on")) && On(ctl, "UIPatriarchControl") && !On(ctl, "ParentCenter"));
+        Pick(gate, s[2], s[0], s[1]);
+        Assert.True(On(ctl, "ParentCenter") && !On(ctl, "UIPatriarchControl"));
+    }
+
     /// <summary>The pay scene: Deblocking with its pay UI, gate, reminder and each product's button, lock and light.</summary>
     static Deblocking Pay()
     {
@@ -253,5 +267,122 @@ public class MenuTests : GameTest
             Assert.Equal(i != 2, deb.btnLocks[i].activeSelf && deb.btnSkipLocks[i].activeSelf);
             Assert.Equal(i == 2, Sold(ctl, "Shop/Animals/" + Shop[i]));
         }
+    }
+
+    static XYManager Launch()
+    {
+        var go = Inactive("XY");
+        var m = Add<XYManager>(go, "XY_Parent", go.transform);
+        go.SetActive(true);
+        EngineHost.RunFrame();
+        return m;
+    }
+
+    [Fact]
+    public void AgreementShowsOnFirstLaunchOnly()
+    {
+        var prefab = Inactive("Panel_XY");
+        var b = new[] { "BtnYH", "BtnYS", "YH", "YS" }.Select(n => Go(prefab.transform, n)).ToArray();
+        b[0].SetActive(false);
+        b[3].SetActive(false);
+        Add<XYPanel>(prefab, "btn_YH", b[0].AddComponent<UnityEngine.UI.Button>(), "btn_YS", b[1].AddComponent<UnityEngine.UI.Button>(), "obj_YH", b[2], "obj_YS", b[3]);
+        EngineHost.RegisterResource("XY/Panel_XY", prefab);
+
+        var panel = Launch().GetComponentInChildren<XYPanel>();
+        panel.btn_YS.onClick.Invoke();
+        Assert.True(panel.obj_YS.activeSelf && !panel.obj_YH.activeSelf && panel.btn_YH.gameObject.activeSelf && !panel.btn_YS.gameObject.activeSelf);
+        panel.btn_YH.onClick.Invoke();
+        Assert.True(panel.obj_YH.activeSelf && !panel.obj_YS.activeSelf);
+        panel.OnOkBtnClick();
+        EngineHost.RunFrame();
+        Assert.True(!panel && PlayerPrefs.GetString("FCM") == "OK");
+        Assert.Null(Launch().GetComponentInChildren<XYPanel>());
+
+        var ctl = Menu();
+        var xy = ctl.GetComponentInChildren<XY_UI>(true);
+        for (int t = 0; t < 3; t++)
+        {
+            ctl.OpenXieYiUI(t);
+            Assert.True(xy.gameObject.activeSelf && xy.XY_yh.activeSelf == (t == 1) && xy.XY_ys.activeSelf == (t == 2));
+            xy.CloseThisScenes();
+            Assert.False(xy.gameObject.activeSelf || xy.XY_yh.activeSelf || xy.XY_ys.activeSelf);
+        }
+    }
+
+    static AudioMixer Mixer()
+    {
+        var mixer = new AudioMixer();
+        mixer.ExposeParameter("MusicGroup", 0);
+        mixer.ExposeParameter("SFXGroup", 0);
+        EngineHost.RegisterResource("AudioMixer", mixer);
+        return mixer;
+    }
+
+    static float Db(AudioMixer m, string group)
+    {
+        m.GetFloat(group, out float v);
+        return v;
+    }
+
+    [Fact]
+    public void SoundSettingsMuteAndRestoreMusicAndEffects()
+    {
+        PlayerPrefs.SetInt("MusicVolume", 1);
+        PlayerPrefs.SetInt("SFXVolume", 1);
+        var mixer = Mixer();
+        var off = Sprite.Create(null, new Rect(), Vector2.zero);
+        var on = Sprite.Create(null, new Rect(), Vector2.zero);
+        var menu = Inactive("Settings");
+        Add<SoundStartSetup>(menu, "audioMixer", mixer);
+        var music = Add<SoundSettings>(menu, "image", menu.AddComponent<Image>(), "hasOffSprite", true, "settingOff", off, "settingOn", on, "music", true, "audioMixer", mixer);
+        var cross = Go(menu.transform, "Cross");
+        cross.SetActive(false);
+        var sfx = Add<SoundSettings>(menu, "image", cross.AddComponent<Image>(), "cross", cross, "colorIfOff", Color.green, "audioMixer", mixer);
+        Add<MusicMuzzler>(menu);
+        menu.SetActive(true);
+        EngineHost.RunFrame();
+        Image mi = menu.GetComponent<Image>(), si = cross.GetComponent<Image>();
+        Assert.Equal((-80f, -80f), (Db(mixer, "MusicGroup"), Db(mixer, "SFXGroup")));
+        Assert.True(mi.sprite == off && cross.activeSelf && si.color == Color.green);
+
+        music.ChangeSetting();
+        sfx.ChangeSetting();
+        Assert.Equal((0, 0, 0f, 0f), (PlayerPrefs.GetInt("MusicVolume", 1), PlayerPrefs.GetInt("SFXVolume", 1), Db(mixer, "MusicGroup"), Db(mixer, "SFXGroup")));
+        Assert.True(mi.sprite == on && !cross.activeSelf && si.color == Color.white);
+
+        GlobalEvents.Invoke(new MuzzleBackgroundMusicEvent("Muzzle"));
+        Assert.Equal(-20f, Db(mixer, "MusicGroup"));
+        GlobalEvents.Invoke(new MuzzleBackgroundMusicEvent("Reset"));
+        Assert.Equal(0f, Db(mixer, "MusicGroup"));
+
+        var fade = menu.AddComponent<AudioFade>();
+        int done = 0;
+        fade.onFadeCompleteEvent += () => done++;
+        fade.StartFade(-80, 2, true);
+        Seconds(0.25f);
+        Assert.InRange(Db(mixer, "MusicGroup"), -79f, -1f);
+        Seconds(1);
+        Assert.Equal((-80f, 0f, 1), (Db(mixer, "MusicGroup"), Db(mixer, "SFXGroup"), done));
+
+        music.ChangeSetting();
+        sfx.ChangeSetting();
+        Assert.Equal((1, 1, -80f, -80f), (PlayerPrefs.GetInt("MusicVolume"), PlayerPrefs.GetInt("SFXVolume"), Db(mixer, "MusicGroup"), Db(mixer, "SFXGroup")));
+        Assert.True(mi.sprite == off && cross.activeSelf && si.color == Color.green);
+
+        menu.AddComponent<ClearPlayerPrefs>();
+        EngineHost.RunFrame();
+        Assert.False(PlayerPrefs.HasKey("MusicVolume") || PlayerPrefs.HasKey("SFXVolume"));
+    }
+
+    [Fact]
+    public void MuzzleIsIgnoredWhileEffectsAreMuted()
+    {
+        var mixer = Mixer();
+        PlayerPrefs.SetInt("SFXVolume", 1);
+        var muzzler = Inactive("Muzzler");
+        Add<MusicMuzzler>(muzzler);
+        muzzler.SetActive(true);
+        GlobalEvents.Invoke(new MuzzleBackgroundMusicEvent("Muzzle"));
+        Assert.Equal(0f, Db(mixer, "MusicGroup"));
     }
 }
