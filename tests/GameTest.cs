@@ -16,6 +16,8 @@ public abstract class GameTest
         var dispatcher = typeof(GlobalEvents).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         ((IDictionary)dispatcher.GetType().GetField("listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dispatcher)).Clear();
         ((IDictionary)typeof(Dependencies).GetField("dependencies", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        MainMenuButton.buttonClicked = false;
+        Tap.canClick = true;
     }
 
     /// <summary>An inactive object, so that nothing awakes until the scene is loaded with SetActive(true).</summary>
