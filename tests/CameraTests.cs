@@ -15,7 +15,6 @@ public class CameraTests : GameTest
     {
         EngineHost.ScreenWidth = 1080;
         EngineHost.ScreenHeight = 1920;
-        MainMenuButton.buttonClicked = false;
         var cam = Inactive("Main Camera", scene.transform);
         cam.tag = "MainCamera";
         cam.SetActive(true);
