@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Audio;
 using Utils;
 
 /// <summary>
@@ -48,6 +49,23 @@ public abstract class GameTest
         asset.name = name;
         EngineHost.SetField(asset, "audioClip", AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false));
         return asset;
+    }
+
+    /// <summary>The game's Resources "AudioMixer" asset with its exposed group volumes at 0 dB.</summary>
+    protected static AudioMixer Mixer()
+    {
+        var mixer = new AudioMixer();
+        mixer.ExposeParameter("MusicGroup", 0);
+        mixer.ExposeParameter("SFXGroup", 0);
+        EngineHost.RegisterResource("AudioMixer", mixer);
+        return mixer;
+    }
+
+    protected static float Db(AudioMixer mixer, string group = "MusicGroup")
+    {
+        float db;
+        mixer.GetFloat(group, out db);
+        return db;
     }
 
     protected static void Seconds(float seconds, float dt = 1f / 60f)

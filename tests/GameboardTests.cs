@@ -16,7 +16,7 @@ public class GameboardTests : GameTest
 
     public GameboardTests()
     {
-        mixer = SoundTests.Mixer();
+        mixer = Mixer();
         cheer = Asset("cheer", 3f);
     }
 
@@ -86,7 +86,7 @@ public class GameboardTests : GameTest
 
         creature.Play("win");
         EngineHost.RunFrame();
-        Assert.Equal(-20f, SoundTests.Music(mixer));
+        Assert.Equal(-20f, Db(mixer));
         Assert.True(Dependencies.Get<AudioManager>().IsPlaying(cheer));
         foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Ended })
         {
@@ -98,7 +98,7 @@ public class GameboardTests : GameTest
 
         Seconds(1.25f);
         Assert.True(GameObject.Find("Fade").GetComponent<Image>().color.a > .4f);
-        Assert.True(SoundTests.Music(mixer) < -20f);
+        Assert.True(Db(mixer) < -20f);
         Seconds(1f);
         Assert.Null(GameObject.Find("Fade"));
         Leave(board);

@@ -309,21 +309,6 @@ public class MenuTests : GameTest
         }
     }
 
-    static AudioMixer Mixer()
-    {
-        var mixer = new AudioMixer();
-        mixer.ExposeParameter("MusicGroup", 0);
-        mixer.ExposeParameter("SFXGroup", 0);
-        EngineHost.RegisterResource("AudioMixer", mixer);
-        return mixer;
-    }
-
-    static float Db(AudioMixer m, string group)
-    {
-        m.GetFloat(group, out float v);
-        return v;
-    }
-
     [Fact]
     public void SoundSettingsMuteAndRestoreMusicAndEffects()
     {

@@ -95,9 +95,7 @@ public class NavigationTests : GameTest
     [Fact]
     public void IntroMovieLeadsToMenuWhoseButtonFadesToTheBoardAndEscapeReturns()
     {
-        var mixer = new AudioMixer();
-        mixer.ExposeParameter("MusicGroup", 0);
-        EngineHost.RegisterResource("AudioMixer", mixer);
+        var mixer = Mixer();
         MainCamera();
         Prefab("Intro", go => Add<Play>(go, "path", "intro.mp4"));
         Prefab("Menu", go =>
@@ -123,8 +121,7 @@ public class NavigationTests : GameTest
         Seconds(0.5f);
         var fade = GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>();
         Assert.InRange(fade.color.a, 0.4f, 0.6f);
-        mixer.GetFloat("MusicGroup", out float level);
-        Assert.InRange(level, -50, -30);
+        Assert.InRange(Db(mixer), -50, -30);
         Assert.True(Live("Menu") && !music.IsClaimed);
         Seconds(0.6f);
         Assert.True(Live("Board") && !Live("Menu"));

@@ -12,23 +12,6 @@ public class SoundTests : GameTest
 {
     private AudioManager manager => Dependencies.Get<AudioManager>();
 
-    /// <summary>The game's Resources "AudioMixer" asset with its exposed group volumes at 0 dB.</summary>
-    internal static AudioMixer Mixer()
-    {
-        var mixer = new AudioMixer();
-        mixer.ExposeParameter("MusicGroup", 0);
-        mixer.ExposeParameter("SFXGroup", 0);
-        EngineHost.RegisterResource("AudioMixer", mixer);
-        return mixer;
-    }
-
-    internal static float Music(AudioMixer mixer)
-    {
-        float db;
-        mixer.GetFloat("MusicGroup", out db);
-        return db;
-    }
-
     /// <summary>An array of a component's private serialized struct, one element per list of field names and values.</summary>
     private static Array Items<T>(string type, params object[][] items)
     {
@@ -109,7 +92,7 @@ public class SoundTests : GameTest
         fade.Start(1, .5f, true);
         Seconds(.25f);
         Assert.Equal(.5f, fade.Alpha, 3);
-        Assert.Equal(-40f, Music(mixer), 3);
+        Assert.Equal(-40f, Db(mixer), 3);
         Assert.False(faded);
         Seconds(.25f);
         Assert.True(faded);
