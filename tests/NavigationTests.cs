@@ -5,7 +5,6 @@ using System.Reflection;
 using Graphs;
 using StateEvents;
 using UnityEngine;
-using UnityEngine.Audio;
 using Utils;
 using Xunit;
 
