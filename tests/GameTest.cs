@@ -51,6 +51,26 @@ public abstract class GameTest
         return asset;
     }
 
+    /// <summary>A finger down and up over a world point seen by the main camera, then a frame without it.</summary>
+    protected static void TapAt(Vector3 world)
+    {
+        Vector2 p = Camera.main.WorldToScreenPoint(world);
+        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Began });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Ended });
+        EngineHost.RunFrame();
+        EngineHost.SetTouches();
+        EngineHost.RunFrame();
+    }
+
+    protected static void Escape()
+    {
+        EngineHost.SetKey(KeyCode.Escape, true);
+        EngineHost.RunFrame();
+        EngineHost.SetKey(KeyCode.Escape, false);
+        EngineHost.RunFrames(2);
+    }
+
     /// <summary>The game's Resources "AudioMixer" asset with its exposed group volumes at 0 dB.</summary>
     protected static AudioMixer Mixer()
     {

@@ -61,24 +61,6 @@ public class NavigationTests : GameTest
         cam.transform.position = new Vector3(0, 0, -10);
     }
 
-    private static void Tap(Vector3 at)
-    {
-        var p = Camera.main.WorldToScreenPoint(at);
-        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Began });
-        EngineHost.RunFrame();
-        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Ended });
-        EngineHost.RunFrame();
-        EngineHost.SetTouches();
-    }
-
-    private static void Escape()
-    {
-        EngineHost.SetKey(KeyCode.Escape, true);
-        EngineHost.RunFrame();
-        EngineHost.SetKey(KeyCode.Escape, false);
-        EngineHost.RunFrames(2);
-    }
-
     private static bool Live(string name)
     {
         return GameObject.Find(name + "(Clone)") != null;
@@ -116,7 +98,7 @@ public class NavigationTests : GameTest
         Assert.True(Live("Menu") && !Live("Intro"));
 
         var music = Dependencies.Get<AudioManager>().Play(Asset("music"), true);
-        Tap(new Vector3(2, 1, 0));
+        TapAt(new Vector3(2, 1, 0));
         Seconds(0.5f);
         var fade = GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>();
         Assert.InRange(fade.color.a, 0.4f, 0.6f);
@@ -184,7 +166,7 @@ public class NavigationTests : GameTest
         Link(a, b, On<GoToMainMenuEvent>());
         Run(a, b);
 
-        Tap(Vector3.zero);
+        TapAt(Vector3.zero);
         Escape();
         Assert.True(Live("A"));
         Assert.Equal(2, errors.Count);

@@ -35,25 +35,6 @@ public class WebViewTests : GameTest
         }
     }
 
-    private static void Tap(Vector3 world)
-    {
-        Vector2 p = Camera.main.WorldToScreenPoint(world);
-        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Began });
-        EngineHost.RunFrame();
-        EngineHost.SetTouches(new Touch { position = p, phase = TouchPhase.Ended });
-        EngineHost.RunFrame();
-        EngineHost.SetTouches();
-        EngineHost.RunFrame();
-    }
-
-    private static void Escape()
-    {
-        EngineHost.SetKey(KeyCode.Escape, true);
-        EngineHost.RunFrame();
-        EngineHost.SetKey(KeyCode.Escape, false);
-        EngineHost.RunFrame();
-    }
-
     [Fact]
     public void PageOpensLocksBackAndExitAndClosesAndTheTweetLinkIsTranslated()
     {
@@ -63,7 +44,7 @@ public class WebViewTests : GameTest
         var mainMenuWebview = Add<MainMenuWebviewButton>(panel, "webview", webview, "objectsToDissable", new[] { hidden });
         scene.SetActive(true);
 
-        Tap(Vector3.zero);
+        TapAt(Vector3.zero);
         Assert.Equal("OpenURL http://example.org/privacy", EngineHost.Log[0]);
         Assert.Equal(0, backImage.color.a);
         Escape();
@@ -102,7 +83,7 @@ public class WebViewTests : GameTest
         Assert.Equal(1, menus);
         Assert.Equal(1, backImage.color.a);
 
-        Tap(new Vector3(3, 3, 0));
+        TapAt(new Vector3(3, 3, 0));
         Seconds(1.1f);
         Assert.Equal(2, menus);
     }
