@@ -39,8 +39,7 @@ public class PulseEffect : MonoBehaviour {
 	}
 
 	private void Pulse() {
-		// With loop off, currentTick is never increased here, so the pulse runs while ticks is
-		// above zero and never when ticks is 0 or less.
+		// With loop off, the pulse runs for ticks pulses.
 		if (loop || currentTick < ticks) {
 			transform.localScale =
 				Vector3.Lerp(
@@ -63,6 +62,7 @@ public class PulseEffect : MonoBehaviour {
 			currentScaleTarget = minPulse;
 		} else {
 			currentScaleTarget = maxPulse;
+			currentTick++;
 		}
 	}
 

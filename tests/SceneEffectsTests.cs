@@ -112,4 +112,15 @@ public class SceneEffectsTests : GameTest
         Assert.InRange(cloud.localPosition.x, -3, 3);
         Assert.Equal(68, wheel.transform.eulerAngles.z, 3);
     }
+
+    [Fact]
+    public void APulseWithoutLoopStopsAfterItsTicks()
+    {
+        var pulse = Add<PulseEffect>(new GameObject("Star"), "minPulse", Vector3.one, "maxPulse", Vector3.one * 2, "pulseSpeed", 5, "ticks", 2);
+        pulse.Trigger();
+        Seconds(5);
+        var scale = pulse.transform.localScale;
+        Seconds(1);
+        Assert.Equal(scale, pulse.transform.localScale);
+    }
 }
