@@ -84,6 +84,7 @@ public class CameraMode : MonoBehaviour {
 				}
 			} else {
 				for (int i = cameras.Count - 1; i >= 0; i--) {
+					cameras[i].rect = new Rect(new Vector2(0, 0.5f + 0.5f * (i - 1)), new Vector2(1f, 0.5f));
 				}
 			}
 			break;

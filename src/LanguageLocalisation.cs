@@ -28,6 +28,7 @@ public static class LanguageLocalisation
 
     public static string GetLanguageText(string name)
     {
+        SelectLanguageCode();
         string english = null;
         foreach (var line in Resources.Load<TextAsset>(name).text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
         {

@@ -24,7 +24,7 @@ public class MainMenuWebviewButton : MonoBehaviour {
         BackToMenuView();
     }
 
-    void Update() {
+    void LateUpdate() {
         if (Input.GetKeyUp(KeyCode.Escape)) {
             BackToMenuView();
         }

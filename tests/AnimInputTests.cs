@@ -10,8 +10,6 @@ using Xunit;
 /// <summary>J17 animation control, J19 Simon Says reactions, J20 touch input, J21 inventory.</summary>
 public class AnimInputTests : GameTest
 {
-    public class Gem : SpawnableInventoryItem { }
-
     public class Rock : InventoryItem { }
 
     private static GameObject C(string name, GameObject parent, float x = 0, float y = 0)
@@ -348,7 +346,7 @@ public class AnimInputTests : GameTest
     {
         var scene = Inactive("Scene");
         var inventory = Add<Inventory>(C("Inventory", scene));
-        var gems = new[] { "A", "B", "C" }.Select(n => Add<Gem>(C(n, scene))).ToArray();
+        var gems = new[] { "A", "B", "C" }.Select(n => Add<SimpleSpawnableInventoryItem>(C(n, scene))).ToArray();
         Transform[] points = { C("P1", scene, 1, 2).transform, C("P2", scene, 3, 4).transform };
         Add<InstantInventorySpawner>(C("Spawner", scene), "inventory", inventory, "spawnPoints", points);
         var removed = new List<InventoryItem>();
@@ -388,7 +386,7 @@ public class AnimInputTests : GameTest
         EngineHost.RunFrames(3);
         Assert.False(rock.gameObject.activeSelf);
         Assert.Equal(1, inventory.ItemCount);
-        var gem = Add<Gem>(C("Gem", scene));
+        var gem = Add<SimpleSpawnableInventoryItem>(C("Gem", scene));
         inventory.AddItem(gem);
         EngineHost.RunFrame();
         Assert.True(gem.gameObject.activeSelf);

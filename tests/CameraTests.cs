@@ -165,11 +165,16 @@ public class CameraTests : GameTest
     }
 
     [Fact]
-    public void NarrowScreenSplitsSideBySideWithTheLargerSize()
+    public void NarrowScreenSplitsSideBySideWithTheLargerSizeOrStacked()
     {
         var cams = Split(1024, 768);
         Assert.Equal(new Rect(0, 0, 0.5f, 1), cams[0].rect);
         Assert.Equal(new Rect(0.5f, 0, 0.5f, 1), cams[1].rect);
         Assert.Equal(19.67f, cams[0].orthographicSize);
+
+        EngineHost.Reset();
+        cams = Split(1024, 768, true);
+        Assert.Equal(new Rect(0, 0, 1, 0.5f), cams[0].rect);
+        Assert.Equal(new Rect(0, 0.5f, 1, 0.5f), cams[1].rect);
     }
 }

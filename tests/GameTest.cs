@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
+using Graphs;
 using UnityEngine;
 using UnityEngine.Audio;
 using Utils;
@@ -49,6 +51,55 @@ public abstract class GameTest
         asset.name = name;
         EngineHost.SetField(asset, "audioClip", AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false));
         return asset;
+    }
+
+    protected static GameObject Prefab(string name, Action<GameObject> build)
+    {
+        var go = Inactive(name);
+        build(go);
+        EngineHost.RegisterResource(name, go);
+        return go;
+    }
+
+    protected static Node Node(string name, bool entry = false)
+    {
+        var node = ScriptableObject.CreateInstance<Node>();
+        EngineHost.SetField(node, "entryPoint", entry);
+        EngineHost.SetField(node, "gameObjects", name == null ? new string[0] : new[] { name });
+        return node;
+    }
+
+    protected static LinkCondition On<T>() where T : IEvent
+    {
+        var c = ScriptableObject.CreateInstance<EventReceivedCondition>();
+        EngineHost.SetField(c, "event", typeof(T).FullName);
+        return c;
+    }
+
+    protected static void Link(Node from, Node to, params LinkCondition[] conditions)
+    {
+        var link = ScriptableObject.CreateInstance<Link>();
+        link.To = to;
+        EngineHost.SetField(link, "conditions", conditions);
+        from.AddLink(link);
+    }
+
+    protected static LocalEvents Run(params Node[] nodes)
+    {
+        var canvas = ScriptableObject.CreateInstance<StateCanvas>();
+        EngineHost.SetField(canvas, "nodes", nodes.ToList());
+        var scene = Inactive("Scene");
+        Add<StateMachine>(scene, "stateCanvas", canvas);
+        scene.SetActive(true);
+        EngineHost.RunFrame();
+        return scene.GetComponent<LocalEvents>();
+    }
+
+    protected static void MainCamera()
+    {
+        var cam = new GameObject("Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.transform.position = new Vector3(0, 0, -10);
     }
 
     /// <summary>A finger down and up over a world point seen by the main camera, then a frame without it.</summary>

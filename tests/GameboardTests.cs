@@ -122,6 +122,27 @@ public class GameboardTests : GameTest
     }
 
     [Fact]
+    public void AFinishedBoardLeftByEscapeIsSavedOnceTheMenuLoads()
+    {
+        Prefab("Menu", go => go.AddComponent<GameboardCompletionReset>());
+        Prefab("Board5", go =>
+        {
+            Add<Gameboard>(go, "id", 5);
+            Add<GameboardStatusTracker>(go, "analyticComponent", go.AddComponent<AnalyticComponent>());
+            var functions = Add<GeneralGameboardFunctions>(go, "localEvents", new LocalEvents[0], "completionDelay", 0f);
+            Add<CompleteOnEnable>(go, "gameboardFunction", functions);
+            Add<ExitGame>(go);
+        });
+        Node menu = Node("Menu", true), board = Node("Board5");
+        Link(menu, board, On<StateEvents.GoToGameboardFiveEvent>());
+        Link(board, menu, On<StateEvents.GoToMainMenuEvent>());
+        Run(menu, board).Invoke(new StateEvents.GoToGameboardFiveEvent());
+        Seconds(2f);
+        Escape();
+        Assert.Equal("1,0,0,1", Counts(5));
+    }
+
+    [Fact]
     public void CompletionWaitsForTheRequiredNumberOfEvents()
     {
         Board(4, 2);

@@ -120,10 +120,17 @@ public class MenuTests : GameTest
         Assert.False(On(ctl.transform.parent, "BtnPlay"));
         ctl.OpenAndCloseAudio(true);
         Assert.True(On(ctl, "Audio") && !On(ctl, "ParentCenter"));
+        MainCamera();
+        var thing = new GameObject("Thing");
+        Add<Tap>(thing, "tapArea", thing.AddComponent<BoxCollider2D>());
+        int taps = 0;
+        GlobalEvents.AddListener<TapEvent>(e => taps++);
         ctl.OpenAndCloseExit(true);
-        Assert.True(On(ctl, "Exit") && !Tap.canClick);
+        TapAt(Vector3.zero);
+        Assert.True(On(ctl, "Exit") && taps == 0);
         ctl.OpenAndCloseExit(false);
-        Assert.True(!On(ctl, "Exit") && Tap.canClick);
+        TapAt(Vector3.zero);
+        Assert.True(!On(ctl, "Exit") && taps == 1);
 
         EngineHost.SetKey(KeyCode.Escape, true);
         EngineHost.RunFrame();

@@ -12,55 +12,6 @@ public class NavigationTests : GameTest
 {
     private LocalEvents dispatcher;
 
-    private static GameObject Prefab(string name, Action<GameObject> build)
-    {
-        var go = Inactive(name);
-        build(go);
-        EngineHost.RegisterResource(name, go);
-        return go;
-    }
-
-    private static Node Node(string name, bool entry = false)
-    {
-        var node = ScriptableObject.CreateInstance<Node>();
-        EngineHost.SetField(node, "entryPoint", entry);
-        EngineHost.SetField(node, "gameObjects", name == null ? new string[0] : new[] { name });
-        return node;
-    }
-
-    private static LinkCondition On<T>() where T : IEvent
-    {
-        var c = ScriptableObject.CreateInstance<EventReceivedCondition>();
-        EngineHost.SetField(c, "event", typeof(T).FullName);
-        return c;
-    }
-
-    private static void Link(Node from, Node to, params LinkCondition[] conditions)
-    {
-        var link = ScriptableObject.CreateInstance<Link>();
-        link.To = to;
-        EngineHost.SetField(link, "conditions", conditions);
-        from.AddLink(link);
-    }
-
-    private void Run(params Node[] nodes)
-    {
-        var canvas = ScriptableObject.CreateInstance<StateCanvas>();
-        EngineHost.SetField(canvas, "nodes", nodes.ToList());
-        var scene = Inactive("Scene");
-        Add<StateMachine>(scene, "stateCanvas", canvas);
-        scene.SetActive(true);
-        dispatcher = scene.GetComponent<LocalEvents>();
-        EngineHost.RunFrame();
-    }
-
-    private static void MainCamera()
-    {
-        var cam = new GameObject("Camera") { tag = "MainCamera" };
-        cam.AddComponent<Camera>();
-        cam.transform.position = new Vector3(0, 0, -10);
-    }
-
     private static bool Live(string name)
     {
         return GameObject.Find(name + "(Clone)") != null;
@@ -120,7 +71,7 @@ public class NavigationTests : GameTest
         EngineHost.SetField(timed, "delay", 1f);
         Node a = Node(null, true), b = Node("B");
         Link(a, b, On<GoToMainMenuEvent>(), timed, On<GoToTutorialEvent>());
-        Run(a, b);
+        dispatcher = Run(a, b);
 
         dispatcher.Invoke(new GoToMainMenuEvent());
         Seconds(1.1f);
@@ -136,7 +87,7 @@ public class NavigationTests : GameTest
         Node a = Node(null, true), b = Node(null);
         Link(a, b, On<GoToMainMenuEvent>());
         Link(b, a, On<GoToTutorialEvent>(), On<GoToTutorialEvent>());
-        Run(a, b);
+        dispatcher = Run(a, b);
 
         for (int i = 0; i < 3; i++)
         {
@@ -164,7 +115,7 @@ public class NavigationTests : GameTest
         Application.logMessageReceived += (message, trace, type) => { if (type == LogType.Exception) errors.Add(message); };
         Node a = Node("A", true), b = Node(null);
         Link(a, b, On<GoToMainMenuEvent>());
-        Run(a, b);
+        dispatcher = Run(a, b);
 
         TapAt(Vector3.zero);
         Escape();

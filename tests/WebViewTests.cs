@@ -10,8 +10,12 @@ public class WebViewTests : GameTest
     private readonly GameObject scene;
     private readonly WebViewComponent webview;
     private readonly Image backImage;
+    private readonly GameObject hidden, panel;
 
-    /// <summary>A board with a web page button, a back button and the exit on Escape, joined to one dispatcher.</summary>
+    /// <summary>
+    /// A board with a web page button, a back button and the exit on Escape, joined to one dispatcher,
+    /// and a menu page panel that updates before the exit.
+    /// </summary>
     public WebViewTests()
     {
         scene = Inactive("Menu");
@@ -27,6 +31,9 @@ public class WebViewTests : GameTest
         var back = Inactive("Back", scene.transform);
         back.transform.position = new Vector3(3, 3, 0);
         backImage = back.AddComponent<Image>();
+        hidden = Inactive("Buttons", scene.transform);
+        panel = Inactive("Panel");
+        Add<MainMenuWebviewButton>(panel, "webview", webview, "objectsToDissable", new[] { hidden });
         var exit = Inactive("Exit", scene.transform).AddComponent<ExitGame>();
         ICommunicantUtils.RegisterEventDispatcher(events, null, Add<BackButton>(back, "area", back.AddComponent<BoxCollider2D>()), exit);
         foreach (Transform t in scene.transform)
@@ -38,23 +45,24 @@ public class WebViewTests : GameTest
     [Fact]
     public void PageOpensLocksBackAndExitAndClosesAndTheTweetLinkIsTranslated()
     {
-        var hidden = Inactive("Buttons", scene.transform);
-        hidden.SetActive(true);
-        var panel = Inactive("Panel", scene.transform);
-        var mainMenuWebview = Add<MainMenuWebviewButton>(panel, "webview", webview, "objectsToDissable", new[] { hidden });
+        panel.SetActive(true);
         scene.SetActive(true);
+        Assert.False(hidden.activeSelf);
 
         TapAt(Vector3.zero);
         Assert.Equal("OpenURL http://example.org/privacy", EngineHost.Log[0]);
         Assert.Equal(0, backImage.color.a);
         Escape();
         Assert.Equal(0, menus);
-        Assert.Equal(1, backImage.color.a);
+        Assert.True(backImage.color.a == 1 && hidden.activeSelf);
 
-        panel.SetActive(true);
-        Assert.False(hidden.activeSelf);
-        mainMenuWebview.HideWebview();
-        Assert.True(hidden.activeSelf);
+        EngineHost.SystemLanguage = SystemLanguage.Dutch;
+        var label = Inactive("Invite", scene.transform);
+        var text = label.AddComponent<Text>();
+        Add<LocaliseText>(label, "text", text, "textFilePath", "JTFTranslations");
+        label.SetActive(true);
+        EngineHost.RunFrame();
+        Assert.Equal("Kom dit leuke muziekspel met mij spelen!", text.text);
 
         EngineHost.SystemLanguage = SystemLanguage.German;
         var info = ScriptableObject.CreateInstance<GlobalAppInfoData>();
@@ -63,13 +71,6 @@ public class WebViewTests : GameTest
         EngineHost.RegisterResource("GlobalAppInfoData", info);
         Add<Twitter>(Inactive("Share", scene.transform), "webview", webview).ShareToTwitter();
         Assert.Equal("OpenURL http://twitter.com/intent/tweet?text=Jam%20Town%20-%20Komm%20und%20spiel%20dieses%20lustige%20Musikspiel%20mit%20mir!%20%3A%20http%3A%2F%2Fonelink.to%2Fjt&amp;lang=de", EngineHost.Log[1]);
-
-        var label = Inactive("Invite", scene.transform);
-        var text = label.AddComponent<Text>();
-        Add<LocaliseText>(label, "text", text, "textFilePath", "JTFTranslations");
-        label.SetActive(true);
-        EngineHost.RunFrame();
-        Assert.Equal("Komm und spiel dieses lustige Musikspiel mit mir!", text.text);
     }
 
     [Fact]

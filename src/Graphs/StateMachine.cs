@@ -77,6 +77,7 @@ namespace Graphs
 
             foreach (var go in this.nodeObjects)
             {
+                go.SetActive(false);
                 Destroy(go);
             }
             this.nodeObjects.Clear();

@@ -110,7 +110,7 @@ namespace Utils
                     tapPosition = ARControl.instance.inputDot*1.8f;
                 }
 
-                if (TapUtils.OnTapPressed(tapArea.bounds, tapPosition))
+                if (canClick && TapUtils.OnTapPressed(tapArea.bounds, tapPosition))
                 {
                     tapping = true;
                     OnTap();
