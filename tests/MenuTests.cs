@@ -30,10 +30,10 @@ public class MenuTests : GameTest
     }
 
     /// <summary>A gate as the scene holds it: the numbers' text and nine buttons with off/on looks.</summary>
-    static T Gate<T>(Transform parent, string path) where T : UIPatriarchControl
+    static UIPatriarchControl Gate(Transform parent, string path)
     {
         var go = Closed(parent, path);
-        var gate = Add<T>(go, "TxtNumShow", Go(go.transform, "Txt").AddComponent<Text>());
+        var gate = Add<UIPatriarchControl>(go, "TxtNumShow", Go(go.transform, "Txt").AddComponent<Text>());
         for (int i = 1; i <= 9; i++)
         {
             int n = i;
@@ -71,7 +71,7 @@ public class MenuTests : GameTest
         }
         var slider = Go(m.transform, "Audio/Yinliang/Slider").AddComponent<Slider>();
         slider.onValueChanged.AddListener(v => ctl.AudioValueChange());
-        Gate<UIPatriarchControl>(m.transform, "UIPatriarchControl");
+        Gate(m.transform, "UIPatriarchControl");
         var xy = Closed(m.transform, "PanelXieYi");
         Add<XY_UI>(xy, "XY_yh", Closed(xy.transform, "yh"), "XY_ys", Closed(xy.transform, "ys"));
         var kept = Inactive("DontDestroy");
@@ -164,7 +164,7 @@ public class MenuTests : GameTest
         Pick(gate, shown);
         Assert.True(On(ctl, "ParentCenter") && !On(ctl, "UIPatriarchControl"));
 
-        var lk = Gate<ParentalLock>(ctl.transform, "Lock");
+        var lk = Gate(ctl.transform, "Lock");
         var go = Inactive("Level", ctl.transform);
         go.transform.position = new Vector3(100, 100, 0);
         var btn = Add<Utils.Button>(go, "type", 1, "area", go.AddComponent<BoxCollider2D>(), "parentalLock", lk);
@@ -211,7 +211,7 @@ public class MenuTests : GameTest
         var deb = Add<Deblocking>(d, "BtnClick", objs[0], "btnLocks", objs[1], "btnSkipLocks", objs[2]);
         Closed(d.transform, "UIPay/Pay/BtnNoClick");
         Closed(d.transform, "EvaluteUS");
-        Gate<UIPatriarchControl>(d.transform, "UIPay/Pay/UIPatriarchControl");
+        Gate(d.transform, "UIPay/Pay/UIPatriarchControl");
         var rem = Closed(d.transform, "UIPay/Pay/PayReminder");
         foreach (var b in Shop) Go(rem.transform, "BtnPayFull/Animals/" + b).AddComponent<UnityEngine.UI.Button>();
         root.SetActive(true);

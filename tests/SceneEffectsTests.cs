@@ -118,6 +118,8 @@ public class SceneEffectsTests : GameTest
     {
         var pulse = Add<PulseEffect>(new GameObject("Star"), "minPulse", Vector3.one, "maxPulse", Vector3.one * 2, "pulseSpeed", 5, "ticks", 2);
         pulse.Trigger();
+        Seconds(0.2f);
+        Assert.True(pulse.transform.localScale.x > 1.2f);
         Seconds(5);
         var scale = pulse.transform.localScale;
         Seconds(1);

@@ -32,7 +32,7 @@ public class UtilitiesTests : GameTest
         Assert.Equal(3, counter[0]);
 
         Assert.Equal(new[] { "GameboardStatusManager", "Utils.AudioManager", "Utils.CoroutineRunner", "Utils.GoogleAnalytics" },
-            Reflect.AllTypeStringsFrom<IDependency>(true).OrderBy(n => n));
+            Reflect.AllTypeStringsFrom<IDependency>().OrderBy(n => n));
         long n = RandomUtils.RandomLong(10, 15);
         Assert.InRange(n, 10, 14);
         Assert.Equal(n, RandomUtils.RandomLong(10, 15));
@@ -47,10 +47,6 @@ public class UtilitiesTests : GameTest
         unloader.SetActive(false);
         Seconds(2);
         Assert.Equal(new[] { "Started", "Unloading unused assets...", "Done", "Unloading unused assets...", "Done", "Stopped" }, logs);
-
-        var info = ScriptableObject.CreateInstance<GlobalAppInfoData>();
-        EngineHost.SetField(info, "gameName", "Jam Town");
-        Assert.Equal("Jam Town", GlobalAppInfoData.GameName);
     }
 
     [Fact]

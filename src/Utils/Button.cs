@@ -33,7 +33,7 @@ namespace Utils
         private AudioAsset releaseAudio;
 
         [SerializeField]
-        private ParentalLock parentalLock;
+        private UIPatriarchControl parentalLock;
 
         /// <summary>
         /// Starts with an empty handler, so it is not null unless every handler is removed.

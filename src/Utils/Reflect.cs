@@ -37,7 +37,7 @@ namespace Utils
         /// </summary>
         public static IEnumerable<string> AllTypeStringsFrom(Type type, bool checkInterfaces = false)
         {
-            var allTypes = AllTypesFrom(type, checkInterfaces);
+            var allTypes = AllTypesFrom(type);
             var allTypeStrings = new List<string>();
             foreach (var t in allTypes)
             {

@@ -1,9 +1,0 @@
-namespace Utils
-{
-    /// <summary>
-    /// The game's parental gate, UIPatriarchControl, under the name Button's lock uses.
-    /// </summary>
-    public class ParentalLock : UIPatriarchControl
-    {
-    }
-}
