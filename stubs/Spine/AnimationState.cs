@@ -18,7 +18,6 @@ namespace Spine
 	{
 		internal float lastTime = -1f;
 
-		public int TrackIndex { get; internal set; }
 		public Animation Animation { get; internal set; }
 		public bool Loop { get; set; }
 		public float Time { get; set; }
@@ -65,7 +64,7 @@ namespace Spine
 			{
 				End(this, trackIndex);
 			}
-			var entry = new TrackEntry { TrackIndex = trackIndex, Animation = animation, Loop = loop };
+			var entry = new TrackEntry { Animation = animation, Loop = loop };
 			tracks[trackIndex] = entry;
 			if (Start != null)
 			{

@@ -7,15 +7,13 @@ namespace Spine
 	{
 		public Skeleton(SkeletonData data)
 		{
-			Data = data;
 			foreach (SlotData slotData in data.Slots)
 			{
-				Slots.Add(new Slot(slotData, this));
+				Slots.Add(new Slot(slotData));
 			}
 			SetToSetupPose();
 		}
 
-		public SkeletonData Data { get; }
 		public ExposedList<Slot> Slots { get; } = new ExposedList<Slot>();
 
 		public Slot FindSlot(string slotName)
@@ -69,14 +67,12 @@ namespace Spine
 
 	public class Slot
 	{
-		public Slot(SlotData data, Skeleton skeleton)
+		public Slot(SlotData data)
 		{
 			Data = data;
-			Skeleton = skeleton;
 		}
 
 		public SlotData Data { get; }
-		public Skeleton Skeleton { get; }
 		public Attachment Attachment { get; set; }
 	}
 }

@@ -17,11 +17,6 @@ namespace Spine
 			return Animations.Find(a => a.Name == animationName);
 		}
 
-		public SlotData FindSlot(string slotName)
-		{
-			return Slots.Find(s => s.Name == slotName);
-		}
-
 		/// <summary>Host side: adds an animation with events at the given times.</summary>
 		public Animation AddAnimation(string name, float duration, params (string name, float time)[] events)
 		{
@@ -77,7 +72,7 @@ namespace Spine
 		}
 
 		public string Name { get; }
-		public float Duration { get { return duration; } set { duration = value; } }
+		public float Duration { get { return duration; } }
 		public List<Event> Events { get; } = new List<Event>();
 	}
 

@@ -1,12 +1,11 @@
 // Stand-in for Unity's UnityEngine.Application, SystemLanguage and LogType.
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public enum SystemLanguage
     {
-        Arabic, Chinese, ChineseSimplified, ChineseTraditional, Dutch, English, French, German, Italian, Japanese,
-        Korean, Polish, Portuguese, Russian, Spanish, Swedish, Turkish, Unknown
+        Chinese, ChineseSimplified, Dutch, English, French, German, Spanish
     }
 
     public static class Application

@@ -10,7 +10,6 @@ namespace UnityEngine
         }
 
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
 
         /// <summary>Seconds: samples / frequency.</summary>
@@ -21,7 +20,7 @@ namespace UnityEngine
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
         }
     }
 
@@ -35,7 +34,6 @@ namespace UnityEngine
         public float spatialBlend;
         public float reverbZoneMix = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
 
         [System.NonSerialized] AudioClip played;

@@ -17,13 +17,10 @@ namespace UnityEngine
         }
 
         public static void Log(object message) => Write(message?.ToString() ?? "Null", "", LogType.Log);
-        public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Write(message?.ToString() ?? "Null", "", LogType.Warning);
         public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write(message?.ToString() ?? "Null", "", LogType.Error);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e) => Write(e.GetType().Name + ": " + e.Message, e.StackTrace ?? "", LogType.Exception);
-        public static void LogException(Exception e, Object context) => LogException(e);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f) { }
     }
 }

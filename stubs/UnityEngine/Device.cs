@@ -32,18 +32,12 @@ namespace UnityEngine
 
     public enum FullScreenMovieControlMode
     {
-        Full,
-        Minimal,
-        CancelOnInput,
         Hidden
     }
 
     public enum FullScreenMovieScalingMode
     {
-        None,
-        AspectFit,
-        AspectFill,
-        Fill
+        AspectFill
     }
 
     public static class Handheld

@@ -20,11 +20,6 @@ namespace UnityEngine
             Lifecycle.objects.Add(this);
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         public Transform transform => tr;
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
@@ -32,8 +27,6 @@ namespace UnityEngine
         public bool activeSelf => activeSelfValue;
         public bool activeInHierarchy => activeSelfValue && (tr.parentT == null || tr.parentT.go.activeInHierarchy);
         internal bool isAsset => assetRoot || (tr.parentT != null && tr.parentT.go.isAsset);
-
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -53,8 +46,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && !t.IsAbstract && GetComponent(t) == null) AddComponent(t);
+                if (r.m_Type0 != null && !r.m_Type0.IsAbstract && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = Lifecycle.Attach(this, type);
             Serialization.FillDefaults(c, 0);
             Lifecycle.Sync(c);
@@ -65,7 +57,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => comps.FirstOrDefault(c => Is(c, type));
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component[] GetComponents(Type type) => comps.Where(c => Is(c, type)).ToArray();
         public T[] GetComponents<T>() => comps.Where(c => Is(c, typeof(T))).Cast<T>().ToArray();
 
         IEnumerable<Component> InChildren(Type type, bool includeInactive)

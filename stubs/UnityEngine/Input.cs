@@ -3,18 +3,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public enum KeyCode
     {
-        None = 0, Return = 13, Escape = 27, Space = 32, A = 97, B = 98, C = 99, D = 100
+        Escape = 27
     }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -37,7 +35,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int b) => buttons[b];
         public static bool GetMouseButtonDown(int b) => buttons[b] && !prevButtons[b];
         public static bool GetMouseButtonUp(int b) => !buttons[b] && prevButtons[b];
-        public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keys.Contains(k) && !prevKeys.Contains(k);
         public static bool GetKeyUp(KeyCode k) => !keys.Contains(k) && prevKeys.Contains(k);
 

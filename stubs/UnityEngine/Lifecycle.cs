@@ -178,9 +178,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour mb, string name) =>
             invokes.RemoveAll(t => ReferenceEquals(t.owner, mb) && (name == null || t.name == name));
 
-        internal static bool IsInvoking(MonoBehaviour mb, string name) =>
-            invokes.Exists(t => ReferenceEquals(t.owner, mb) && (name == null || t.name == name));
-
         static void RunInvokes()
         {
             foreach (InvokeTimer t in invokes.ToArray())

@@ -7,10 +7,7 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) => Lifecycle.AddInvoke(this, methodName, time, 0f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Lifecycle.AddInvoke(this, methodName, time, repeatRate);
-        public void CancelInvoke() => Lifecycle.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Lifecycle.CancelInvoke(this, methodName);
-        public bool IsInvoking() => Lifecycle.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Lifecycle.IsInvoking(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -19,8 +16,5 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) => Coroutines.Stop(this, c => c.root == routine);
         public void StopCoroutine(string methodName) => Coroutines.Stop(this, c => c.methodName == methodName);
         public void StopCoroutine(Coroutine routine) => Coroutines.Stop(this, c => c == routine);
-        public void StopAllCoroutines() => Coroutines.Stop(this, c => true);
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -1,21 +1,16 @@
 // Stand-in for Unity's UnityEngine.Object: names, destroyed-is-null comparison, Instantiate, Destroy, Find.
-using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        readonly int id = ++nextId;
         string objectName = "";
         internal bool destroyed;
 
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => objectName;
         internal virtual void SetName(string value) { objectName = value; }
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         static bool IsNull(Object o) => (object)o == null || o.destroyed;
@@ -37,9 +32,6 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj) => Lifecycle.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target) { }
 
-        public static Object[] FindObjectsOfType(Type type) => Lifecycle.Find(type, false).ToArray();
         public static T[] FindObjectsOfType<T>() where T : Object => Lifecycle.Find(typeof(T), false).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => Lifecycle.Find(type, false).FirstOrDefault();
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
                     float d = Vector3.Distance(ray.origin, point);
                     if (d <= maxDistance && (!found || d < hitInfo.distance))
                     {
-                        hitInfo = new RaycastHit { point = point, distance = d, collider = c };
+                        hitInfo = new RaycastHit { point = point, distance = d };
                         found = true;
                     }
                 }
@@ -28,18 +28,12 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled = true;
-        public abstract Bounds bounds { get; }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
-
-        public override Bounds bounds
-        {
-            get { return Shapes.WorldBox(transform, center, size); }
-        }
 
         internal bool Hit(Ray ray, out Vector3 point)
         {

@@ -8,17 +8,12 @@ namespace UnityEngine
 
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 
-        public Vector3 direction { get => dir; set => dir = value.normalized; }
-        public override string ToString() => "Origin: " + origin + ", Dir: " + dir;
+        public Vector3 direction => dir;
     }
 
     public struct RaycastHit
     {
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
-        public Collider collider;
-
-        public Transform transform => collider != null ? collider.transform : null;
     }
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
 
         /// <summary>The sprite's box scaled by the transform, or a unit box without a sprite.</summary>
         public override Bounds bounds

@@ -8,10 +8,8 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public override string ToString() => text;
     }
 
     public static class Resources
@@ -54,7 +52,6 @@ namespace UnityEngine
             return file == null ? null : new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
         }
 
-        public static Object[] FindObjectsOfTypeAll(Type type) => Lifecycle.Find(type, true).ToArray();
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Lifecycle.Find(typeof(T), true).Cast<T>().ToArray();
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
     }

@@ -15,8 +15,7 @@ namespace Vuforia
 		{
 			NOT_FOUND,
 			DETECTED,
-			TRACKED,
-			EXTENDED_TRACKED
+			TRACKED
 		}
 
 		private readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();

@@ -34,10 +34,7 @@ namespace UnityEngine.Audio
         /// <summary>Not Unity's: groups are made in code under their mixer.</summary>
         public AudioMixerGroup(AudioMixer mixer, string name)
         {
-            audioMixer = mixer;
             this.name = name;
         }
-
-        public AudioMixer audioMixer { get; private set; }
     }
 }
