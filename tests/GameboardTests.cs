@@ -73,9 +73,7 @@ public class GameboardTests : GameTest
     [Fact]
     public void CompletingABoardLocksTheBackButtonMuzzlesTheMusicCheersFadesAndCountsAFinish()
     {
-        var camera = new GameObject("Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
+        MainCamera();
         var ui = Inactive("UI");
         Add<BackButton>(ui, "area", ui.AddComponent<BoxCollider2D>());
         ui.AddComponent<Image>();
