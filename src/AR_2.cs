@@ -40,7 +40,6 @@ public class AR_2 : MonoBehaviour
     private int index;
     private float time;
     private float waitTime;
-    private int temp_;
     private bool once = true;
     private bool waitMassage = true;
     private int number = 25;
@@ -228,12 +227,10 @@ public class AR_2 : MonoBehaviour
     }
     private IEnumerator moveSke(bool tempBool)
     {
-        // temp_ keeps its value between calls, so a slide begins with the full count only when the
-        // previous one reached the end and reset it to 0.
-        if (temp_ == 0)
-        {
-            temp_ = number;
-        }
+        // Each slide moves the character it began with over its own full count, so tapping the
+        // next character during the exit slide leaves both slides whole.
+        SkeletonAnimation ske = Aim;
+        int temp_ = number;
         Debug.Log(temp_ + " "+tempBool);
         while (temp_ > 1)
         {
@@ -241,21 +238,20 @@ public class AR_2 : MonoBehaviour
             if (tempBool)
             {
                 //进场需为负数
-                Aim.transform.position -= new Vector3(changDu / number, 0, 0);
-                Aim.state.SetAnimation(0, wave(), false);
+                ske.transform.position -= new Vector3(changDu / number, 0, 0);
+                ske.state.SetAnimation(0, wave(), false);
                 // Subscribed once per step, so idle is attached many times during a slide in; the
                 // slide out removes one subscription per step.
-                Aim.state.Complete += idle;
+                ske.state.Complete += idle;
             }
             else
             {
                 //退场需为正数
-                Aim.transform.position += new Vector3(changDu / number, 0, 0);
-                Aim.state.Complete -= idle;
+                ske.transform.position += new Vector3(changDu / number, 0, 0);
+                ske.state.Complete -= idle;
             }
             yield return null;
         }
-        temp_ = 0;
     }
 
 

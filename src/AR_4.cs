@@ -34,7 +34,7 @@ public class AR_4 : MonoBehaviour
     /// </summary>
     int[] twice=new int[5];
     SkeletonAnimation retAim;
-    bool approval=true;
+    bool approval=false;
     private void Start()
     {
         list_Audio.Add(clips0);
@@ -101,6 +101,7 @@ public class AR_4 : MonoBehaviour
         yield return new WaitForSecondsRealtime(0.1f);
         yield return 0;
         yield return 0;
+        if (ARControl.instance == null) { yield break; }
         Debug.Log("provisionalBool ; "+ARControl.instance.provisionalBool);
         if (ARControl.instance.provisionalBool)
         {

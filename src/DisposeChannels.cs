@@ -17,6 +17,8 @@ public class DisposeChannels : MonoBehaviour, ICommunicant
 	[SerializeField]
 	private bool onlyLoops;
 
+	private bool started;
+
 	public void RegisterEventDispatcher(IEventDispatcher eventDispatcher)
 	{
 		this.eventDispatcher = eventDispatcher;
@@ -30,6 +32,7 @@ public class DisposeChannels : MonoBehaviour, ICommunicant
 
 	private void Start()
 	{
+		started = true;
 		// The dispatcher must be registered before Start runs, or no listener is added.
 		if (eventDispatcher != null)
 		{
@@ -47,6 +50,17 @@ public class DisposeChannels : MonoBehaviour, ICommunicant
 
 			eventDispatcher.AddListener<GoToTutorialEvent>(StartDisposer);
 			eventDispatcher.AddListener<GoToMultiplayerEvent>(StartDisposer);
+		}
+	}
+
+	/// <summary>
+	/// Adds back the listeners that OnDisable removed; on the first enable Start adds them.
+	/// </summary>
+	private void OnEnable()
+	{
+		if (started)
+		{
+			Start();
 		}
 	}
 

@@ -251,10 +251,15 @@ public class ARTests : GameTest
         Assert.True(q.plate.activeSelf);
         Tap(Plates[right - 1]);
         Assert.True(q.audMusic.clip == q.SuccessfulClip && q.Aim.AnimationName == "correct 0");
-        Seconds(1);
+        float x2 = q.skeAnims[2].transform.position.x;
+        Seconds(.6f);
         Assert.False(q.plate.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("end"));
-        Assert.Equal(x, q.Aim.transform.position.x, 3);
+        // the next character tapped during the exit slide leaves that slide whole and gets its own
+        Tap(At(2));
+        Seconds(2);
+        Assert.Equal(x, q.skeAnims[1].transform.position.x, 3);
+        Assert.Equal(x2 - 9.6f, q.skeAnims[2].transform.position.x, 3);
     }
 
     [Fact]
@@ -309,11 +314,7 @@ public class ARTests : GameTest
         Open("AR_4");
         var s = Inactive("AR_4");
         Add<AR_4>(s, Moves("colliders", Areas(s.transform, 2, Five), "clips", Clips("hi"), "auds", Srcs(s), "SkeAnima", Skes(s, 12, "idle")));
-        var g = Show(s).GetComponent<AR_4>();
-        // approval starts set, so the scene's first tap is swallowed
-        Tap(Corner);
-        Seconds(.2f);
-        return g;
+        return Show(s).GetComponent<AR_4>();
     }
 
     [Fact]

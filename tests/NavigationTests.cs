@@ -42,11 +42,20 @@ public class NavigationTests : GameTest
         Link(intro, menu, On<GoToMainMenuEvent>());
         Link(menu, board, On<GoToGameboardOneEvent>());
         Link(board, menu, On<GoToMainMenuEvent>());
-        Run(intro, menu, board);
+        var events = Run(intro, menu, board);
         EngineHost.RunFrame();
         Assert.Equal("PlayFullScreenMovie intro.mp4", EngineHost.Log.Single());
         Assert.True(Live("Menu") && !Live("Intro"));
 
+        // switched off and on again, the menu still drops its sounds on navigation
+        var disposer = GameObject.Find("Menu(Clone)").GetComponent<DisposeChannels>();
+        EngineHost.RunFrame();
+        disposer.enabled = false;
+        disposer.enabled = true;
+        var song = Asset("song");
+        Dependencies.Get<AudioManager>().Play(song, true);
+        events.Invoke(new GoToMoreAppsEvent());
+        Assert.False(Dependencies.Get<AudioManager>().IsPlaying(song));
         var music = Dependencies.Get<AudioManager>().Play(Asset("music"), true);
         TapAt(new Vector3(2, 1, 0));
         Seconds(0.5f);
