@@ -112,6 +112,21 @@ public class AnimInputTests : GameTest
         Assert.Equal("jump", ctl.AnimationName);
         Assert.Empty(log);
         Assert.Equal("red", sa.Skeleton.FindSlot("hat").Attachment.Name);
+
+        // a bad attachment is not kept, so later overrides still apply; "null" clears the slot
+        slots.ActivateSlot("hat", "green");
+        slots.ActivateSlot("hat", "blue");
+        Assert.Equal("blue", sa.Skeleton.FindSlot("hat").Attachment.Name);
+        slots.ActivateSlot("hat", "null");
+        Assert.Null(sa.Skeleton.FindSlot("hat").Attachment);
+
+        // PlayImmediate with no entry interrupts nothing: jump still ends normally
+        var ends = 0;
+        ctl.OnAnimationEnd += () => ends++;
+        ctl.PlayImmediate("nope");
+        ctl.Play("idle");
+        EngineHost.RunFrame();
+        Assert.Equal(1, ends);
     }
 
     [Fact]
@@ -314,6 +329,7 @@ public class AnimInputTests : GameTest
         var pad = C("Pad", scene);
         var area = Add<AreaSwipe>(pad, "area", Add<BoxCollider2D>(pad, "size", new Vector2(4, 4)));
         var east = Add<DirectionalSwipe>(pad, "direction", 2, "epsilon", 0.1f);
+        var northEast = Add<DirectionalSwipe>(pad, "direction", 1, "epsilon", 0.1f);
         var far = Add<DistanceSwipe>(pad, "distance", 50f);
         var fast = Add<VelocitySwipe>(pad, "velocity", new Vector2(10, 0));
         var all = Add<MultiConditionalSwipe>(pad, "conditions", new Swipe[] { area, east, far, fast });
@@ -339,6 +355,12 @@ public class AnimInputTests : GameTest
         Assert.True(area.SwipeValid);
         Assert.False(east.SwipeValid || all.IsValid);
         Assert.Equal(3, fired);
+        Touch(1000, 570, TouchPhase.Ended);
+        Lift();
+
+        Touch(900, 500);
+        Touch(930, 530, TouchPhase.Moved);
+        Assert.True(northEast.SwipeValid);
     }
 
     [Fact]

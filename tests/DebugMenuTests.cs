@@ -46,6 +46,12 @@ public class DebugMenuTests : GameTest
         Assert.EndsWith("Pause|other", Click(1760));
         Assert.Equal(1, Time.timeScale);
         Assert.EndsWith("careful", Click(100));
+        Click(1750);
         Assert.Equal("", Click(1820));
+
+        // paused and closed, the hold still reopens it
+        EngineHost.SetTouches(finger, finger, finger);
+        Seconds(3.1f);
+        Assert.Contains("Unpause", EngineHost.GUIText);
     }
 }

@@ -182,6 +182,12 @@ public class MenuTests : GameTest
         ctl.OpenAndClosePatriarchCintrol(true);
         Pick(gate, Shown(gate));
         Assert.Equal(1, clicks);
+
+        // two taps before one answer are one click
+        Touch(new Vector2(100, 100));
+        Touch(new Vector2(100, 100));
+        Pick(lk, Shown(lk));
+        Assert.Equal(2, clicks);
     }
 
     [Fact]
@@ -354,6 +360,11 @@ public class MenuTests : GameTest
         Assert.InRange(Db(mixer, "MusicGroup"), -79f, -1f);
         Seconds(1);
         Assert.Equal((-80f, 0f, 1), (Db(mixer, "MusicGroup"), Db(mixer, "SFXGroup"), done));
+        int errors = 0;
+        Application.logMessageReceived += (m, s, t) => errors += t == LogType.Exception ? 1 : 0;
+        fade.StartFade(-80, 2, true);
+        Seconds(1);
+        Assert.Equal(0, errors);
 
         music.ChangeSetting();
         sfx.ChangeSetting();

@@ -230,10 +230,10 @@ namespace Utils
         /// <param name="key">Animation key to play.</param>
         public void PlayImmediate(string key)
         {
-            // The flag makes the next End callback skip the outgoing entry's OnEnd and
-            // OnAnimationEnd.
-            interrupted = true;
+            // Only when a queued entry will replace one playing now, the flag makes the next End
+            // callback skip the outgoing entry's OnEnd and OnAnimationEnd.
             Play(key);
+            interrupted = nextQueue != null && skeletonAnimation.state.GetCurrent(0) != null;
         }
 
         /// <summary>

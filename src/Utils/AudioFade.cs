@@ -64,7 +64,7 @@ namespace Utils
                 // The completion event fires once, and listeners are dropped afterwards.
                 sendEvent = false;
                 onFadeCompleteEvent();
-                onFadeCompleteEvent = null;
+                onFadeCompleteEvent = () => { };
             }
         }
 

@@ -100,6 +100,7 @@ namespace Utils
                         // currently all exhibit buttons are overwritten / do not use parental locks
                         if (this.parentalLock != null)
                         {
+                            this.parentalLock.onAnswerCorrect -= DisableLock;
                             this.parentalLock.onAnswerCorrect += DisableLock;
                         }
                         DisplayParentalLock();

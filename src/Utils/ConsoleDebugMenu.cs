@@ -15,6 +15,11 @@ namespace Utils
 			Application.logMessageReceived += Application_logMessageReceived;
 		}
 
+		protected void OnDestroy()
+		{
+			Application.logMessageReceived -= Application_logMessageReceived;
+		}
+
 		private void Application_logMessageReceived(string condition, string stackTrace, LogType type)
 		{
 			string log = "[" + type + "] ";
@@ -32,8 +37,8 @@ namespace Utils
 			float height = logs.Count * bounds.height;
 			while (height > context.height)
 			{
-				height = logs.Count * bounds.height;
 				logs.RemoveAt(0);
+				height = logs.Count * bounds.height;
 			}
 
 

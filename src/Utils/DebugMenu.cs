@@ -36,8 +36,8 @@ namespace Utils
 			// timer.
 			if (Input.touchCount == REQUIRED_TOUCHES) {
 				if (touchStartTime == null) {
-					touchStartTime = Time.time;
-				} else if(touchStartTime + REQUIRED_TOUCH_TIME <= Time.time)  {
+					touchStartTime = Time.unscaledTime;
+				} else if(touchStartTime + REQUIRED_TOUCH_TIME <= Time.unscaledTime)  {
 					touchStartTime = null;
 					IsOpen = true;
 				}

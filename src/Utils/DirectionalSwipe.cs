@@ -75,8 +75,8 @@ namespace Utils
         /// </summary>
         private bool Validate(Vector2 delta, Vector2 direction)
         {
-            // we don't use direction.normalized b/c we want this to work in x and y space
-            if (Vector2Extensions.AlmostEquals(delta.normalized, direction, this.epsilon))
+            // direction is normalized so diagonals, of length 1.41, can match the unit delta
+            if (Vector2Extensions.AlmostEquals(delta.normalized, direction.normalized, this.epsilon))
             {
                 OnDirectionalSwipe(delta);
                 return true;

@@ -42,6 +42,11 @@ namespace Utils
 			myAnimController.OnAnimationBegin += ReSetAttachments;
 		}
 
+		void OnDisable ()
+		{
+			myAnimController.OnAnimationBegin -= ReSetAttachments;
+		}
+
 
 		public void ActivateSlot(string chosenSlot, string chosenAttachment, MonoBehaviour element = null)
 		{
@@ -57,9 +62,9 @@ namespace Utils
 				chosenAttachment = null;
 			}
 
-			// Accepted when the slot exists even if the attachment does not, so a bad attachment
-			// name on a valid slot still gets recorded.
-			if( mySkeleton.FindSlot(chosenSlot) != null || mySkeleton.GetAttachment(chosenSlot,chosenAttachment) != null )
+			// Accepted when the slot exists and the attachment is either null (clears the slot) or
+			// one of that slot's attachments.
+			if( mySkeleton.FindSlot(chosenSlot) != null && (chosenAttachment == null || mySkeleton.GetAttachment(chosenSlot,chosenAttachment) != null) )
 			{
 				// The two lists stay index-aligned; repeated calls for one slot add duplicates,
 				// and the later entry wins on reapply.
