@@ -214,6 +214,8 @@ public class ARControl : MonoBehaviour
 
             tex = CaptureScreen(Camera.main, new Rect(0, 0, Screen.width, Screen.height));
             if (!tex) { return; }
+            // Only the success of the capture is used, so the texture is released at once.
+            Destroy(tex);
 
 
             // Moved out from under the AR camera's parent so it stays in place when that hierarchy

@@ -81,11 +81,12 @@ public class CameraHop : MonoBehaviour
 					OnCameraHopArrived.Invoke();
 				}
 				enabled = false;
+				return;
 			}
 		}
 
 
-		// Several exits can run in one frame, so arrival listeners may be called more than once.
+		// Each exit returns at once, so arrival listeners are called once.
 		if(distance < 0.1f)
 		{
 				if(OnCameraHopArrived!=null)
@@ -93,6 +94,7 @@ public class CameraHop : MonoBehaviour
 					OnCameraHopArrived.Invoke();
 				}
 				enabled = false;
+				return;
 		}
 		if(horizontal )
 		{
@@ -103,6 +105,7 @@ public class CameraHop : MonoBehaviour
 					OnCameraHopArrived.Invoke();
 				}
 				enabled = false;
+				return;
 			}
 		}else if( (direction == 1 && cam.transform.position.y > hopTowards.position.y) || (direction == -1 && cam.transform.position.y < hopTowards.position.y) )
 		{
@@ -111,6 +114,7 @@ public class CameraHop : MonoBehaviour
 				OnCameraHopArrived.Invoke();
 			}
 			enabled = false;
+			return;
 		}
 
 

@@ -22,9 +22,16 @@ public class ChangeParticleRadiusOnFollow : MonoBehaviour {
 		// The original radius is read at enable and restored on arrival.
 		oldRadius = system.shape.radius;
 		foreach (FollowPathParticles fpp in follows) {
-			// Handlers are added on each enable and never removed, so re-enabling adds duplicates.
+			// Handlers are added on each enable and removed on disable.
 			fpp.onParticleFollowTriggered += Trigger;
 			fpp.onParticlesArrived += Arrived;
+		}
+	}
+
+	private void OnDisable() {
+		foreach (FollowPathParticles fpp in follows) {
+			fpp.onParticleFollowTriggered -= Trigger;
+			fpp.onParticlesArrived -= Arrived;
 		}
 	}
 

@@ -11,7 +11,7 @@ public class GameboardStatusTracker : MonoBehaviour
     private GameboardStatusManager statusManager;
     private int gameboardId;
     /// <summary>
-    /// Set by the completion event; this class never clears it.
+    /// Set by the completion event and cleared on enable, so each play reports its own finish.
     /// </summary>
     private bool finished;
 
@@ -27,6 +27,7 @@ public class GameboardStatusTracker : MonoBehaviour
 
     protected void OnEnable()
     {
+        this.finished = false;
         GlobalEvents.AddListener<GameboardCompletionEvent>(this.OnGameboardCompletedEvent);
 
         this.statusManager.StartGameboard(this.gameboardId);

@@ -80,9 +80,8 @@ public class GeneralGameboardFunctions : MonoBehaviour
 
     public void CompletedGameboard()
     {
-        // The counter only goes up, so each call at or past the threshold runs the whole
-        // completion sequence again.
-        currentCompleteEvents++; if (currentCompleteEvents >= completeEventsRequired)
+        // Only the call that reaches the threshold runs the completion sequence.
+        currentCompleteEvents++; if (currentCompleteEvents == completeEventsRequired)
         {
             GlobalEvents.Invoke<BackButtonCompletionEvent>(new BackButtonCompletionEvent(disableBackButtonEvent));
 

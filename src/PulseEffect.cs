@@ -32,6 +32,8 @@ public class PulseEffect : MonoBehaviour {
 
 	#region Methods
 	public void Trigger() {
+		// A pulse already running is cancelled, so only one Invoke chain runs.
+		CancelInvoke("Pulse");
 		transform.localScale = minPulse;
 		currentScaleTarget = maxPulse;
 		currentTick = 0;
@@ -51,8 +53,6 @@ public class PulseEffect : MonoBehaviour {
 			if (Vector3.Distance(transform.localScale, currentScaleTarget) < 0.1f) {
 				SwitchDirection();
 			}
-			// Each Trigger call starts its own Invoke chain, so calling it again while pulsing
-			// runs the chains in parallel.
 			Invoke("Pulse", Time.deltaTime);
 		}
 	}

@@ -80,9 +80,9 @@ public class ScreenShake : MonoBehaviour {
 		}
 
 		if (lerpShake && lerpedShakeIntensity < 1f) {
-			// The ramp-up speed scales with shakeTime: at shakeTime 0.5 and 60 fps it gains about
-			// 0.008 per frame.
-			lerpedShakeIntensity += shakeTime * Time.deltaTime * lerpDirection;
+			// The ramp-up lasts shakeTime: at shakeTime 0.5 and 60 fps it gains about 0.033 per
+			// frame.
+			lerpedShakeIntensity += Time.deltaTime / shakeTime * lerpDirection;
 		}
 		cam.transform.position =
 			standardCamPos +

@@ -52,8 +52,8 @@ public class SpriteAnimation : MonoBehaviour
 			this.timesToPlay = -1;
 		}
 		currentAnimationsPlayedCount =0;
-		// Calling again while already playing starts a second repeating invoke, so frames would
-		// advance twice as fast.
+		// Cancelled first so a Play while playing keeps a single repeating invoke.
+		CancelInvoke("ChangeSprite");
 		InvokeRepeating("ChangeSprite",0f,timeBetweenSprites);
 	}
 
@@ -76,7 +76,7 @@ public class SpriteAnimation : MonoBehaviour
 				if(DisablegameobjectOnComplete)
 				{
 					// With timesToPlay 2, the object turns off at the end of the second pass.
-					if(timesToPlay == -1 || timesToPlay == currentAnimationsPlayedCount)
+					if(timesToPlay == currentAnimationsPlayedCount)
 					{
 						currentSprite = 0;
 						gameObject.SetActive(false);
@@ -87,7 +87,7 @@ public class SpriteAnimation : MonoBehaviour
 
 				if(DisableThisOnComplete)
 				{
-					if(timesToPlay == -1 || timesToPlay == currentAnimationsPlayedCount)
+					if(timesToPlay == currentAnimationsPlayedCount)
 					{
 						currentSprite = 0;
 						enabled = false;

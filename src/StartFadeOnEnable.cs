@@ -25,6 +25,12 @@ public class StartFadeOnEnable : MonoBehaviour {
 
 	private void OnEnable()
 	{
+		// A fade still running from the last enable is ended, so its completion cannot dispose
+		// the new one.
+		if (fade != null)
+		{
+			fade.Dispose();
+		}
 		fade = new Fade();
 		fade.Alpha = beginAlpha;
 		fade.Start(destAlpha, speed, fadeAudio);

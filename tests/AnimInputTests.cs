@@ -194,7 +194,7 @@ public class AnimInputTests : GameTest
         change.SetActive(false);
         Add<ChangeTapShowSoundOnEnable>(change, "playSoundOnShowButton", showSound, "playSoundOnTapButton", tapSound, "asset", other);
         Add<UpgradeParticlesOnRound>(scene, "particles", new[] { shown }, "roundToUpgrade", 2);
-        Add<ShakeOnWrongButtonPressed>(scene, "intensity", 0.5f, "time", 0.3f);
+        Add<ShakeOnWrongButtonPressed>(scene, "intensity", 0.5f, "time", 0.3f, "lerpShake", true);
         Add<PlaySoundOnFreestyleStart>(scene, "asset", free, "loop", true);
         var freestyle = C("Freestyle", scene, 0, 3);
         Add<SSFreestyleButton>(freestyle, "tapArea", Add<BoxCollider2D>(freestyle));
@@ -229,7 +229,9 @@ public class AnimInputTests : GameTest
         GlobalEvents.Invoke(new WrongButtonPressedEvent());
         EngineHost.RunFrame();
         Assert.NotEqual(new Vector3(0, 0, -10), cam.transform.position);
-        Seconds(0.4f);
+        Seconds(0.2f);
+        Assert.True(Mathf.Abs(cam.transform.position.x) > 0.3f);
+        Seconds(0.2f);
         Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
 
         Touch(960, 540 + 3 * 108);

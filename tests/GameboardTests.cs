@@ -111,12 +111,15 @@ public class GameboardTests : GameTest
         var board = Board(5);
         creature.Play("win");
         Seconds(2f);
+        // switched off and on after its finish, the board's next leave is a stop
+        board.SetActive(false);
+        board.SetActive(true);
         Leave(board);
         Leave(Board(5));
         LoadMenu();
         Leave(Board(5));
         LoadMenu();
-        Assert.Equal("2,1,2,1", Counts(5));
+        Assert.Equal("2,2,3,1", Counts(5));
     }
 
     [Fact]

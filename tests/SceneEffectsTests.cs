@@ -111,6 +111,14 @@ public class SceneEffectsTests : GameTest
         Assert.InRange(mic.position.y, -0.05f, 0);
         Assert.InRange(cloud.localPosition.x, -3, 3);
         Assert.Equal(68, wheel.transform.eulerAngles.z, 3);
+
+        // played for good while it plays, the flash keeps one pace and never switches off
+        flash.SetActive(true);
+        flash.GetComponent<SpriteAnimation>().Play(1, true);
+        EngineHost.RunFrame();
+        Assert.Same(sprites[1], flash.GetComponent<SpriteRenderer>().sprite);
+        Seconds(1);
+        Assert.True(flash.activeSelf);
     }
 
     [Fact]

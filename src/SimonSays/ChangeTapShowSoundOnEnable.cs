@@ -19,12 +19,13 @@ namespace SimonSays
         private bool ResetOnDisable = true;
 
         private AudioAsset oldAsset;
+        private AudioAsset oldTapAsset;
 
         private void OnEnable()
         {
-            // Only the show sound is remembered, so both components get back the show component's
-            // old asset.
+            // Each component's sound is remembered, so each gets its own back.
             oldAsset = playSoundOnShowButton.AudioAsset;
+            oldTapAsset = playSoundOnTapButton.AudioAsset;
             playSoundOnShowButton.SetAudioAsset(asset);
             playSoundOnTapButton.SetAudioAsset(asset);
         }
@@ -33,7 +34,7 @@ namespace SimonSays
             if (ResetOnDisable)
             {
                 playSoundOnShowButton.SetAudioAsset(oldAsset);
-                playSoundOnTapButton.SetAudioAsset(oldAsset);
+                playSoundOnTapButton.SetAudioAsset(oldTapAsset);
             }
         }
     }

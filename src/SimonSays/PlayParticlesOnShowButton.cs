@@ -41,9 +41,8 @@ namespace SimonSays {
 		}
 		private void ShowButtonEventHandler(ShowButtonEvent obj) {
 			if (obj.Button == simonSaysButton) {
-				// Random.Range(0, 100) yields 0..99, so 100 always plays and 0 still plays about
-				// one time in a hundred.
-				if (Random.Range(0, 100) <= chanceToShow) {
+				// Random.Range(0, 100) yields 0..99, so 100 always plays and 0 never does.
+				if (Random.Range(0, 100) < chanceToShow) {
 					Invoke("PlayParticles", showDelay);
 				}
 			} else if (stopOnNewButton) {

@@ -18,6 +18,8 @@ namespace SimonSays
 
         private AudioManager audioManager;
 
+        public AudioAsset AudioAsset { get { return sound.audioAsset; } }
+
         public void SetAudioAsset(AudioAsset asset)
         {
             sound.audioAsset = asset;

@@ -32,7 +32,15 @@ namespace SimonSays {
 		
 		private void OnStartGameEvent(StartGameEvent evt)
 		{
-			// The round count resets only on StartGameEvent, so the upgrade applies once per game.
+			// The round count resets only on StartGameEvent, so the upgrade applies once per game;
+			// an upgrade from the last game is undone first.
+			if (round >= roundToUpgrade) {
+				foreach (ParticleSystem ps in particles) {
+					ParticleSystem.EmissionModule emission = ps.emission;
+					emission.rate = new ParticleSystem.MinMaxCurve((emission.rate.constantMax / 2f));
+					ps.startSize /= 1.25f;
+				}
+			}
 			round = 0;
 		}
 		
@@ -45,7 +53,6 @@ namespace SimonSays {
 					// The constant max rate is doubled into a constant curve, so a curve-based
 					// rate becomes a flat value, e.g. 10 becomes 20.
 					emission.rate = new ParticleSystem.MinMaxCurve((emission.rate.constantMax * 2f));
-					// Nothing here undoes the upgrade, so a second game scales up again.
 					ps.startSize *= 1.25f;
 				}
 
