@@ -41,6 +41,7 @@ public class StartFadeOnEnable : MonoBehaviour {
 
 	private void DisposeFade() {
 		fade.Dispose();
+		fade = null;
 	}
 	#endregion
 }

@@ -288,6 +288,8 @@ public class ARTests : GameTest
         Add<AR_3>(s, "ssf", Add<SSFreestyleButton>(button, "tapArea", Add<BoxCollider2D>(button)));
         Add<AR_3AudioHint>(s, "audio", Src(s, Clip("story", 2)), "clip", Clip("hint"));
         var h = Show(s).GetComponent<AR_3AudioHint>();
+        int errors = 0;
+        Application.logMessageReceived += (m, st, type) => errors += type == LogType.Exception ? 1 : 0;
         Assert.Equal(1, started);
         Assert.Equal("story", h.audio.clip.name);
         Seconds(2.1f);
@@ -307,6 +309,8 @@ public class ARTests : GameTest
             var hats = Show(x, t).GetComponentsInChildren<SkeletonAnimation>().Select(k => k.Skeleton.FindSlot("hat").Attachment?.Name);
             Assert.Equal(t == 1 ? new[] { "cap", null } : new[] { "cap", "cap" }, hats);
         }
+        Lose(2);
+        Assert.Equal(0, errors);
     }
 
     AR_4 Groups()

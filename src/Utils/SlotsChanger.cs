@@ -44,6 +44,10 @@ namespace Utils
 
 		void OnDisable ()
 		{
+			if(myAnimController == null)
+			{
+				return;
+			}
 			myAnimController.OnAnimationBegin -= ReSetAttachments;
 		}
 
