@@ -7,7 +7,7 @@ using UnityEngine;
 using Utils;
 using Xunit;
 
-/// <summary>J17 animation control, J19 Simon Says reactions, J20 touch input, J21 inventory.</summary>
+/// <summary>Animation control, Simon Says reactions, touch input and the inventory.</summary>
 public class AnimInputTests : GameTest
 {
     public class Rock : InventoryItem { }
