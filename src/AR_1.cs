@@ -152,11 +152,10 @@ public class AR_1 : MonoBehaviour {
                 SkeAnima[4].AnimationName = "wave 2";
                 SkeAnima[5].AnimationName = "wave 3";
 
-                // ske5 drives SkeAnima[2]; the handler names do not follow the array indices.
-                SkeAnima[2].state.Complete += ske5;
-                SkeAnima[3].state.Complete += ske2;
-                SkeAnima[4].state.Complete += ske3;
-                SkeAnima[5].state.Complete += ske4;
+                SkeAnima[2].state.Complete += ske2;
+                SkeAnima[3].state.Complete += ske3;
+                SkeAnima[4].state.Complete += ske4;
+                SkeAnima[5].state.Complete += ske5;
 
                 break;
             case 3:
@@ -204,22 +203,22 @@ public class AR_1 : MonoBehaviour {
         SkeAnima[1].AnimationName = "idle";
     }
 
-    private void ske5(Spine.AnimationState state, int trackIndex, int aq)
+    private void ske2(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[2].loop = true;
         SkeAnima[2].AnimationName = "idle 0";
     }
-    private void ske2(Spine.AnimationState state, int trackIndex, int a)
+    private void ske3(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[3].loop = true;
         SkeAnima[3].AnimationName = "idle 1";
     }
-    private void ske3(Spine.AnimationState state, int trackIndex, int a)
+    private void ske4(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[4].loop = true;
         SkeAnima[4].AnimationName = "idle 2";
     }
-    private void ske4(Spine.AnimationState state, int trackIndex, int a)
+    private void ske5(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[5].loop = true;
         SkeAnima[5].AnimationName = "idle 3";

@@ -305,10 +305,10 @@ public class AR_14 : MonoBehaviour {
                     break;
                 case 2:
 
-                    SkeAnima[2].state.Complete += ske5;
-                    SkeAnima[3].state.Complete += ske2;
-                    SkeAnima[4].state.Complete += ske3;
-                    SkeAnima[5].state.Complete += ske4;
+                    SkeAnima[2].state.Complete += ske2;
+                    SkeAnima[3].state.Complete += ske3;
+                    SkeAnima[4].state.Complete += ske4;
+                    SkeAnima[5].state.Complete += ske5;
                     break;
                 case 3:
                     SkeAnima[7].state.Complete += ske7;
@@ -337,10 +337,10 @@ public class AR_14 : MonoBehaviour {
                     break;
                 case 2:
 
-                    SkeAnima[2].state.Complete -= ske5;
-                    SkeAnima[3].state.Complete -= ske2;
-                    SkeAnima[4].state.Complete -= ske3;
-                    SkeAnima[5].state.Complete -= ske4;
+                    SkeAnima[2].state.Complete -= ske2;
+                    SkeAnima[3].state.Complete -= ske3;
+                    SkeAnima[4].state.Complete -= ske4;
+                    SkeAnima[5].state.Complete -= ske5;
                     break;
                 case 3:
                     SkeAnima[7].state.Complete -= ske7;
@@ -372,22 +372,22 @@ public class AR_14 : MonoBehaviour {
     }
 
 
-    private void ske5(Spine.AnimationState state, int trackIndex, int aq)
+    private void ske2(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[2].loop = true;
         SkeAnima[2].AnimationName = "idle 0";
     }
-    private void ske2(Spine.AnimationState state, int trackIndex, int a)
+    private void ske3(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[3].loop = true;
         SkeAnima[3].AnimationName = "idle 1";
     }
-    private void ske3(Spine.AnimationState state, int trackIndex, int a)
+    private void ske4(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[4].loop = true;
         SkeAnima[4].AnimationName = "idle 2";
     }
-    private void ske4(Spine.AnimationState state, int trackIndex, int a)
+    private void ske5(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[5].loop = true;
         SkeAnima[5].AnimationName = "idle 3";
@@ -445,10 +445,10 @@ public class AR_14 : MonoBehaviour {
                     break;
                 case 2:
 
-                    SkeAnima[2].state.Complete += free_ske5;
-                    SkeAnima[3].state.Complete += free_ske2;
-                    SkeAnima[4].state.Complete += free_ske3;
-                    SkeAnima[5].state.Complete += free_ske4;
+                    SkeAnima[2].state.Complete += free_ske2;
+                    SkeAnima[3].state.Complete += free_ske3;
+                    SkeAnima[4].state.Complete += free_ske4;
+                    SkeAnima[5].state.Complete += free_ske5;
                     break;
                 case 3:
                     SkeAnima[7].state.Complete += free_ske7;
@@ -476,10 +476,10 @@ public class AR_14 : MonoBehaviour {
                     break;
                 case 2:
 
-                    SkeAnima[2].state.Complete -= free_ske5;
-                    SkeAnima[3].state.Complete -= free_ske2;
-                    SkeAnima[4].state.Complete -= free_ske3;
-                    SkeAnima[5].state.Complete -= free_ske4;
+                    SkeAnima[2].state.Complete -= free_ske2;
+                    SkeAnima[3].state.Complete -= free_ske3;
+                    SkeAnima[4].state.Complete -= free_ske4;
+                    SkeAnima[5].state.Complete -= free_ske5;
                     break;
                 case 3:
                     SkeAnima[7].state.Complete -= free_ske7;
@@ -509,22 +509,22 @@ public class AR_14 : MonoBehaviour {
     }
 
 
-    private void free_ske5(Spine.AnimationState state, int trackIndex, int aq)
+    private void free_ske2(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[2].loop = true;
         SkeAnima[2].AnimationName = "freestyle";
     }
-    private void free_ske2(Spine.AnimationState state, int trackIndex, int a)
+    private void free_ske3(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[3].loop = true;
         SkeAnima[3].AnimationName = "freestyle";
     }
-    private void free_ske3(Spine.AnimationState state, int trackIndex, int a)
+    private void free_ske4(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[4].loop = true;
         SkeAnima[4].AnimationName = "freestyle";
     }
-    private void free_ske4(Spine.AnimationState state, int trackIndex, int a)
+    private void free_ske5(Spine.AnimationState state, int trackIndex, int a)
     {
         SkeAnima[5].loop = true;
         SkeAnima[5].AnimationName = "freestyle";
