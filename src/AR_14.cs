@@ -72,20 +72,20 @@ public class AR_14 : MonoBehaviour {
 
         // Dance colliders start disabled and timer below zero, so the first tap can start the
         // sequence.
-        collidersSClose(false);
+        setCollidersEnabled(false);
         timer = -1f;
         setAnimation(false);
     }
 
-    private void setAnimation(bool a)
+    private void setAnimation(bool dancing)
     {
         //播放间隔动画
-        if (a)
+        if (dancing)
         {
             // Every character but the last dances; the last one waves instead.
-            for (int In = 0; In < SkeAnima.Length - 1; In++)
+            for (int i = 0; i < SkeAnima.Length - 1; i++)
             {
-                SkeAnima[In].AnimationName = "freestyle";
+                SkeAnima[i].AnimationName = "freestyle";
             }
 
             SkeAnima[SkeAnima.Length - 1].AnimationName = "wave";
@@ -125,7 +125,7 @@ public class AR_14 : MonoBehaviour {
             // colliders.
             isPlay = !isPlay;
             setAnimation(isPlay);
-            collidersSClose(isPlay);
+            setCollidersEnabled(isPlay);
         }
 
         if (Input.GetMouseButtonUp(0))
@@ -145,7 +145,7 @@ public class AR_14 : MonoBehaviour {
                 auds.Play();
 
                 setAnimation(isPlay);
-                collidersSClose(isPlay);
+                setCollidersEnabled(isPlay);
             }
 
         }
@@ -169,7 +169,7 @@ public class AR_14 : MonoBehaviour {
 
     }
 
-    private void collidersSClose(bool toBe)
+    private void setCollidersEnabled(bool toBe)
     {
         for (int i = 0; i < colliders.Length; i++)
         {
@@ -180,22 +180,22 @@ public class AR_14 : MonoBehaviour {
     private void MusicSkeAnim(int i)
     {
         // Upper bound is exclusive, so the move index is 0 to 3.
-        int temp = Random.Range(0, 4);
+        int move = Random.Range(0, 4);
 
-        tempSke = getAnimation(i, temp);
+        tempSke = getAnimation(i, move);
 
         // Objects named with "Lelie" get the animation set directly on track 0 without looping;
         // others go through AnimationName.
         if (tempSke.gameObject.name.Contains("Lelie"))
         {
-            tempSke.state.SetAnimation(0, list_Str[i][temp], false);
+            tempSke.state.SetAnimation(0, list_Str[i][move], false);
         }
         else
         {
-            tempSke.AnimationName = list_Str[i][temp];
+            tempSke.AnimationName = list_Str[i][move];
         }
 
-        audsS[i].clip = list_Audio[i][temp];
+        audsS[i].clip = list_Audio[i][move];
         audsS[i].Play();
     }
 
@@ -203,21 +203,21 @@ public class AR_14 : MonoBehaviour {
     /// Groups 1 and 4 have a single skeleton, while groups 0, 2 and 3 pick one of four by the
     /// random index, e.g. group 2 with index 3 uses SkeAnimaS[8].
     /// </summary>
-    private SkeletonAnimation getAnimation(int i, int temp)
+    private SkeletonAnimation getAnimation(int i, int move)
     {
         switch (i)
         {
             case 0:
-                retAim = SkeAnimaS[temp];
+                retAim = SkeAnimaS[move];
                 break;
             case 1:
                 retAim = SkeAnimaS[4];
                 break;
             case 2:
-                retAim = SkeAnimaS[temp + 5];
+                retAim = SkeAnimaS[move + 5];
                 break;
             case 3:
-                retAim = SkeAnimaS[temp + 9];
+                retAim = SkeAnimaS[move + 9];
                 break;
             case 4:
                 retAim = SkeAnimaS[13];
@@ -239,9 +239,9 @@ public class AR_14 : MonoBehaviour {
     /// Swaps the Complete handlers between idle and freestyle sets; the first call only subscribes
     /// because nothing was attached yet.
     /// </summary>
-    public void Set_AnimaNext(bool a)
+    public void Set_AnimaNext(bool idle)
     {
-        if (a)
+        if (idle)
         {
             if (AnimaStyle == animaStyle.None)
             {
@@ -266,34 +266,34 @@ public class AR_14 : MonoBehaviour {
             set_free(true);
         }
     }
-    private void set_idle(bool a)
+    private void set_idle(bool subscribe)
     {
         // SkeAnimaEnd handles up to five groups by index, so indices 5 and above fall to the
         // default and do nothing.
         for (int i = 0; i < SkeAnima.Length; i++)
         {
-            SkeAnimaEnd(i, a);
+            SkeAnimaEnd(i, subscribe);
         }
     }
 
-    private void set_free(bool a)
+    private void set_free(bool subscribe)
     {
         for (int i = 0; i < SkeAnima.Length; i++)
         {
-            free_SkeAnimaEnd(i, a);
+            free_SkeAnimaEnd(i, subscribe);
         }
     }
 
 
 
-    private void SkeAnimaEnd(int i, bool a)
+    private void SkeAnimaEnd(int i, bool subscribe)
     {
         // A skeleton whose state is not yet built is skipped and gets no handler.
         if (SkeAnima[i].state == null)
         {
             return;
         }
-        if (a)
+        if (subscribe)
         {
             switch (i)
             {
@@ -427,13 +427,13 @@ public class AR_14 : MonoBehaviour {
     }
 
     //free
-    private void free_SkeAnimaEnd(int i, bool a)
+    private void free_SkeAnimaEnd(int i, bool subscribe)
     {
         if (SkeAnima[i].state == null)
         {
             return;
         }
-        if (a)
+        if (subscribe)
         {
             switch (i)
             {
