@@ -49,7 +49,7 @@ public class AR_4 : MonoBehaviour
         list_Str.Add(str3);
         list_Str.Add(str4);
 
-        // num is written here but not read in the shown code.
+        // num is written here but not read.
         for (int i = 0; i < SkeAnima.Length; i++)
         {
             num = i;
@@ -148,13 +148,13 @@ public class AR_4 : MonoBehaviour
     void MusicSkeAnim(int i)
     {
         // Picks 0..3, so each clipsN and strN array needs at least four entries.
-        int temp = UnityEngine.Random.Range(0, 4);
-        getAnimation(i, temp).AnimationName = list_Str[i][temp];
-        auds[i].clip = list_Audio[i][temp];
+        int move = UnityEngine.Random.Range(0, 4);
+        getAnimation(i, move).AnimationName = list_Str[i][move];
+        auds[i].clip = list_Audio[i][move];
         auds[i].Play();
     }
 
-    SkeletonAnimation getAnimation(int i, int temp)
+    SkeletonAnimation getAnimation(int i, int move)
     {
         switch (i)
         {
@@ -167,10 +167,10 @@ public class AR_4 : MonoBehaviour
             case 2:
                 // Group 2 takes skeletons 2..5 and group 3 takes 6..9, one per random pick; groups
                 // 0, 1 and 4 always use a single skeleton.
-                retAim = SkeAnima[temp+2];
+                retAim = SkeAnima[move+2];
                 break;
             case 3:
-                retAim = SkeAnima[temp + 6];
+                retAim = SkeAnima[move + 6];
                 break;
             case 4:
                 retAim = SkeAnima[11];
