@@ -29,13 +29,13 @@ public class AR_1 : MonoBehaviour {
     private float Multiple;
     private float num = 2.5f;
 
-    private Vector3 point1 = new Vector3();
+    private Vector3 tapPoint = new Vector3();
 
     /// <summary>
     /// Save keys in collider order; index i here must match colliders[i], _colliders[i], gameObjs
     /// and skeAnim(i).
     /// </summary>
-    string[] str = new string[]{ "wugui", "heli", "mifeng", "qingwa" , "xiaoniao"};
+    string[] unlockKeys = new string[]{ "wugui", "heli", "mifeng", "qingwa" , "xiaoniao"};
 
     void Start()
     {
@@ -52,19 +52,19 @@ public class AR_1 : MonoBehaviour {
     {
 
         //计算碰撞偏移
-        point1 = new Vector3(MainCamera.transform.position.x, MainCamera.transform.position.y, 0f);
+        tapPoint = new Vector3(MainCamera.transform.position.x, MainCamera.transform.position.y, 0f);
         // The tap point is the camera position minus the scaled offset, e.g. offset (1, 0.5) times
         // 1.8193549 moves it by about (1.82, 0.91).
         Vector2 offset = ARControl.instance.forAR_1();
         offset *= Multiple;
-        point1 = new Vector3(point1.x - offset.x, point1.y - offset.y, 0f);
+        tapPoint = new Vector3(tapPoint.x - offset.x, tapPoint.y - offset.y, 0f);
         if (Input.GetMouseButtonUp(0))
         {
             // The revealed-creature check runs first, so a tap that also hits a locked collider in
             // the same frame triggers both loops.
             for(int i = 0; i < _colliders.Length; i++)
             {
-                if (_colliders[i].OverlapPoint(new Vector2(point1.x, point1.y)))
+                if (_colliders[i].OverlapPoint(new Vector2(tapPoint.x, tapPoint.y)))
                 {
                     skeAnim(i);
                     auds.clip = clips[i];
@@ -75,12 +75,12 @@ public class AR_1 : MonoBehaviour {
             }
             for(int i = 0; i < colliders.Length; i++)
             {
-                if (colliders[i].OverlapPoint(new Vector2(point1.x, point1.y)))
+                if (colliders[i].OverlapPoint(new Vector2(tapPoint.x, tapPoint.y)))
                 {
 
                     // A flag of 0, or a key never saved, leaves the creature locked and stops the
                     // search.
-                    if (PlayerPrefs.GetInt(str[i]) == 0)
+                    if (PlayerPrefs.GetInt(unlockKeys[i]) == 0)
                     {
                         break;
                     }
