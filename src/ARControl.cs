@@ -151,9 +151,9 @@ public class ARControl : MonoBehaviour
         {
             if (Scenes != null)
             {
-                foreach (Transform eachAnswer in Scenes.transform)
+                foreach (Transform child in Scenes.transform)
                 {
-                    Destroy(eachAnswer.gameObject);
+                    Destroy(child.gameObject);
                 }
             }
             // audioManager is only set in OnEnable when the dependency exists; if it is null this
@@ -292,9 +292,9 @@ public class ARControl : MonoBehaviour
         audioManager.StopAll(true, false);
         if (Scenes != null)
         {
-            foreach (Transform eachAnswer in Scenes.transform)
+            foreach (Transform child in Scenes.transform)
             {
-                Destroy(eachAnswer.gameObject);
+                Destroy(child.gameObject);
             }
         }
         UIObj.SetActive(true);
