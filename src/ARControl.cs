@@ -107,8 +107,7 @@ public class ARControl : MonoBehaviour
 
     public Vector2 forAR_1()
     {
-        Vector2 temp = new Vector2(imageStates[0].transform.position.x,imageStates[0].transform.position.y) - inputDot;
-        return temp;
+        return new Vector2(imageStates[0].transform.position.x,imageStates[0].transform.position.y) - inputDot;
     }
 
     #region 场景切换
