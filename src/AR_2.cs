@@ -214,9 +214,9 @@ public class AR_2 : MonoBehaviour
         waitMassage = true;
         time = 0;
     }
-    private void waitTimes(float i)
+    private void waitTimes(float seconds)
     {
-        waitTime = i;
+        waitTime = seconds;
         waitMassage = true;
         time = 0;
     }
@@ -225,17 +225,17 @@ public class AR_2 : MonoBehaviour
     {
         waitMassage = false;
     }
-    private IEnumerator moveSke(bool tempBool)
+    private IEnumerator moveSke(bool slideIn)
     {
         // Each slide moves the character it began with over its own full count, so tapping the
         // next character during the exit slide leaves both slides whole.
         SkeletonAnimation ske = Aim;
         int temp_ = number;
-        Debug.Log(temp_ + " "+tempBool);
+        Debug.Log(temp_ + " "+slideIn);
         while (temp_ > 1)
         {
             temp_--;
-            if (tempBool)
+            if (slideIn)
             {
                 //进场需为负数
                 ske.transform.position -= new Vector3(changDu / number, 0, 0);
@@ -285,10 +285,10 @@ public class AR_2 : MonoBehaviour
         }
         Aim.AnimationName = temp;
     }
-    private void changeCol(bool tempBool)
+    private void changeCol(bool toPlates)
     {
         Collider2D[] collidersA, collidersB;
-        if (tempBool)
+        if (toPlates)
         {
             collidersA = colliders;
             collidersB = colliders2;
@@ -328,18 +328,18 @@ public class AR_2 : MonoBehaviour
     {
         // Distractor sprite index in 0..4; the loop rerolls until it differs from the correct
         // index, so Spr needs at least five entries.
-        var tempNum = UnityEngine.Random.Range(0, 5);
-        Debug.Log("查看这个随机数是否合格(0~4):"+ tempNum);
-        while (tempNum == index)
+        var wrongIndex = UnityEngine.Random.Range(0, 5);
+        Debug.Log("查看这个随机数是否合格(0~4):"+ wrongIndex);
+        while (wrongIndex == index)
         {
-            tempNum = UnityEngine.Random.Range(0, 5);
+            wrongIndex = UnityEngine.Random.Range(0, 5);
         }
         // About even odds over 0..99: 50..99 puts the correct sprite on plate 1.
         if (UnityEngine.Random.Range(0, 100) > 49)
         {
             //如果随机出来的数是>49，则盘子1时小对，盘子2是大错
             option1.sprite = Spr[index];
-            option2.sprite = Spr[tempNum];
+            option2.sprite = Spr[wrongIndex];
 
             //存储记录正确答案
             PlayerPrefs.SetInt("end", 1);
@@ -347,7 +347,7 @@ public class AR_2 : MonoBehaviour
         else
         {
             //否则盘子1时大错，盘子2是小对
-            option1.sprite = Spr[tempNum];
+            option1.sprite = Spr[wrongIndex];
             option2.sprite = Spr[index];
             PlayerPrefs.SetInt("end", 2);
         }
