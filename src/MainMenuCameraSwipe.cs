@@ -97,7 +97,7 @@ public class MainMenuCameraSwipe : MonoBehaviour
     {
         if (Input.GetTouch(0).phase == TouchPhase.Began)
         {
-            firstPressPos = (Vector3)mainCam.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0));
+            firstPressPos = mainCam.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0));
         }
     }
 
@@ -116,10 +116,10 @@ public class MainMenuCameraSwipe : MonoBehaviour
             // firstPressPos is set only on Began, so this is the full offset from the press point,
             // not a per-frame delta; the camera also moves, so the finger's world point shifts
             // each frame.
-            if (firstPressPos != (Vector3)mainCam.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0)))
+            if (firstPressPos != mainCam.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0)))
             {
                 //create vector from the two points
-                swipeVelocity =  firstPressPos - (Vector3)mainCam.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0)) ;
+                swipeVelocity =  firstPressPos - mainCam.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0)) ;
 
             }
             else
