@@ -56,9 +56,7 @@ public class CameraMode : MonoBehaviour {
 		case mode.Horizontal:
 			if (!smallAspect) {
 				for (int i = cameras.Count - 1; i >= 0; i--) {
-					float orthographicSize = 14.9f;
-
-					cameras[i].orthographicSize = orthographicSize;
+					cameras[i].orthographicSize = 14.9f;
 					// Rotating by -90 turns each half-width view on its side to fit the horizontal
 					// layout.
 					cameras[i].transform.eulerAngles = new Vector3(0, 0, -90f);
@@ -68,9 +66,7 @@ public class CameraMode : MonoBehaviour {
 				}
 			} else {
 				for (int i = cameras.Count - 1; i >= 0; i--) {
-					float orthographicSize = 19.67f;
-					
-					cameras[i].orthographicSize = orthographicSize;
+					cameras[i].orthographicSize = 19.67f;
 					cameras[i].transform.eulerAngles = new Vector3(0, 0, -90f);
 					cameras[i].rect = new Rect(new Vector2(0.5f + 0.5f * (i - 1), 0), new Vector2(0.5f, 1f));
 				}

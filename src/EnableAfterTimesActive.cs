@@ -17,8 +17,7 @@ public class EnableAfterTimesActive : MonoBehaviour {
 		// With times 2 the object is turned off on the first two enables and stays on from the
 		// third.
 		if (i != times) {
-			int returnI = i + 1;
-			PlayerPrefs.SetInt(name + "-enable", returnI);
+			PlayerPrefs.SetInt(name + "-enable", i + 1);
 			gameObject.SetActive(false);
 		} else {
 			enabled = false;

@@ -19,9 +19,7 @@ public class GameboardStatusManager : IDependency, IDisposable
         this.gameboards = new Dictionary<int, GameboardTrackingData>();
         for(int i = 0; i < 16; ++i)
         {
-            var data = new GameboardTrackingData(i + 1);
-
-            this.gameboards.Add(i + 1, data);
+            this.gameboards.Add(i + 1, new GameboardTrackingData(i + 1));
         }
     }
 

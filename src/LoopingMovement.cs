@@ -20,8 +20,7 @@ public class LoopingMovement : MonoBehaviour
 			transform.localPosition = pos;
 		}else
 		{
-			Vector3 movement = new Vector3(1,0,0) * speed * Time.deltaTime;
-			transform.localPosition += movement;
+			transform.localPosition += new Vector3(1,0,0) * speed * Time.deltaTime;
 		}
 	}
 }
