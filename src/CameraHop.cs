@@ -68,7 +68,7 @@ public class CameraHop : MonoBehaviour
 
 		float distance = Vector3.Distance(cam.transform.position,hopTowards.position);
 		// Easing starts once the distance is under about secondsToDamp seconds of travel at
-		// targetFrameRate; with speed 5, 60 fps and 0.5 s that is about 5 units.
+		// targetFrameRate; with speed 5, 60 fps and 0.5 s that is about 2.5 units.
 		if( distance < speed * speedMultiplier * Time.deltaTime*(Application.targetFrameRate*secondsToDamp) )
 		{
 			// At full speed the multiplier falls by 1 each second, so the easing lasts about one
