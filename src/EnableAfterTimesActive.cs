@@ -12,12 +12,12 @@ public class EnableAfterTimesActive : MonoBehaviour {
 	#region Methods
 	private void OnEnable() {
 		// The count is keyed by object name, so objects with the same name share one counter.
-		int i = PlayerPrefs.GetInt(name + "-enable");
+		int enableCount = PlayerPrefs.GetInt(name + "-enable");
 
 		// With times 2 the object is turned off on the first two enables and stays on from the
 		// third.
-		if (i != times) {
-			PlayerPrefs.SetInt(name + "-enable", i + 1);
+		if (enableCount != times) {
+			PlayerPrefs.SetInt(name + "-enable", enableCount + 1);
 			gameObject.SetActive(false);
 		} else {
 			enabled = false;
