@@ -23,9 +23,9 @@ public class ParallaxCameraEffect : MonoBehaviour
     {
         cameraSwipe.onCameraSwipe += MoveParallax;
 
-        foreach (var hops in cameraHops)
+        foreach (var hop in cameraHops)
         {
-            hops.OnCameraHopping += MoveParallax;
+            hop.OnCameraHopping += MoveParallax;
         }
 	}
 

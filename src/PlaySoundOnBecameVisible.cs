@@ -73,9 +73,9 @@ public class PlaySoundOnBecameVisible : MonoBehaviour {
         Vector3 playerView = Camera.main.WorldToViewportPoint(cam.transform.position);
         Vector3 targetViewportPoint = Camera.main.WorldToViewportPoint(target.transform.position);
 
-        float btw = Mathf.Abs(playerView.x - targetViewportPoint.x);
-        btw = btw * 2;
-        float volume = 1 - btw;
+        float distance = Mathf.Abs(playerView.x - targetViewportPoint.x);
+        distance = distance * 2;
+        float volume = 1 - distance;
 
         if(volume > 1)
         {

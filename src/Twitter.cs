@@ -6,7 +6,7 @@ public class Twitter : MonoBehaviour {
 	private const string twitterAdres = "http://twitter.com/intent/tweet";
 	[SerializeField]
 	private WebViewComponent webview;
-	private string tweetTexts;
+	private string tweetLink;
 
 	/// <summary>
 	/// Builds a tweet intent URL with the game name, translated text and link, then opens it in the
@@ -16,8 +16,8 @@ public class Twitter : MonoBehaviour {
 	{
 		// Picks the language code first so StrLanguage and the translated text agree.
 		LanguageLocalisation.SelectLanguageCode ();
-		tweetTexts = GlobalAppInfoData.OneLink;
-		webview.url = twitterAdres + "?text=" + Escape(GlobalAppInfoData.GameName + " - " + LanguageLocalisation.GetLanguageText("JTFTranslations") + " : " + tweetTexts) + "&amp;lang=" + LanguageLocalisation.StrLanguage;
+		tweetLink = GlobalAppInfoData.OneLink;
+		webview.url = twitterAdres + "?text=" + Escape(GlobalAppInfoData.GameName + " - " + LanguageLocalisation.GetLanguageText("JTFTranslations") + " : " + tweetLink) + "&amp;lang=" + LanguageLocalisation.StrLanguage;
 		webview.ShowPage();
 	}
 	

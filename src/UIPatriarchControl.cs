@@ -58,11 +58,11 @@ public class UIPatriarchControl : MonoBehaviour
         {
             while (objNum[i] == 0)
             {
-                int numC = Random.Range(0, 9);
-                if (num[numC] != 0)
+                int index = Random.Range(0, 9);
+                if (num[index] != 0)
                 {
-                    objNum[i] = num[numC];
-                    num[numC] = 0;
+                    objNum[i] = num[index];
+                    num[index] = 0;
                 }
             }
         }

@@ -18,13 +18,13 @@ namespace SimonSays
         [SerializeField]
         private bool ResetOnDisable = true;
 
-        private AudioAsset oldAsset;
+        private AudioAsset oldShowAsset;
         private AudioAsset oldTapAsset;
 
         private void OnEnable()
         {
             // Each component's sound is remembered, so each gets its own back.
-            oldAsset = playSoundOnShowButton.AudioAsset;
+            oldShowAsset = playSoundOnShowButton.AudioAsset;
             oldTapAsset = playSoundOnTapButton.AudioAsset;
             playSoundOnShowButton.SetAudioAsset(asset);
             playSoundOnTapButton.SetAudioAsset(asset);
@@ -33,7 +33,7 @@ namespace SimonSays
         {
             if (ResetOnDisable)
             {
-                playSoundOnShowButton.SetAudioAsset(oldAsset);
+                playSoundOnShowButton.SetAudioAsset(oldShowAsset);
                 playSoundOnTapButton.SetAudioAsset(oldTapAsset);
             }
         }

@@ -34,13 +34,13 @@ namespace SimonSays
         }
         protected void OnEnable()
         {
-            GlobalEvents.AddListener<ShowButtonEvent>(OnAnimationEvent);
+            GlobalEvents.AddListener<ShowButtonEvent>(ShowButtonEventHandler);
         }
         protected void OnDisable()
         {
-            GlobalEvents.RemoveListener<ShowButtonEvent>(OnAnimationEvent);
+            GlobalEvents.RemoveListener<ShowButtonEvent>(ShowButtonEventHandler);
         }
-        private void OnAnimationEvent(ShowButtonEvent evt)
+        private void ShowButtonEventHandler(ShowButtonEvent evt)
         {
 
             // With no button assigned, every show event plays the sound.

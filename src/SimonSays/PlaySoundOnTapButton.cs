@@ -31,13 +31,13 @@ namespace SimonSays
         }
         protected void OnEnable()
         {
-            GlobalEvents.AddListener<TapButtonEvent>(OnAnimationEvent);
+            GlobalEvents.AddListener<TapButtonEvent>(TapButtonEventHandler);
         }
         protected void OnDisable()
         {
-            GlobalEvents.RemoveListener<TapButtonEvent>(OnAnimationEvent);
+            GlobalEvents.RemoveListener<TapButtonEvent>(TapButtonEventHandler);
         }
-        private void OnAnimationEvent(TapButtonEvent evt)
+        private void TapButtonEventHandler(TapButtonEvent evt)
         {
             //if a button is null the sound will always play 
             if (button == null)
