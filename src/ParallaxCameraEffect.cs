@@ -37,8 +37,7 @@ public class ParallaxCameraEffect : MonoBehaviour
     {
         for (int i = 0; i < layers.Length; i++)
         {
-            int j = i + 1;
-            layers[i].transform.position += velocity * velocityMultiplier * j;
+            layers[i].transform.position += velocity * velocityMultiplier * (i + 1);
         }
     }
 

@@ -45,9 +45,7 @@ public class PlaySoundOnBecameVisible : MonoBehaviour {
                     // its channel stays null.
                     if (!audioManager.IsPlaying(data[i].asset))
                     {
-                        AudioChannel clip = audioManager.Play(data[i].asset, data[i].loop);
-
-                        data[i].channel = clip;
+                        data[i].channel = audioManager.Play(data[i].asset, data[i].loop);
                     }
                 }
                 else
