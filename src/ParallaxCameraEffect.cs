@@ -23,9 +23,9 @@ public class ParallaxCameraEffect : MonoBehaviour
     {
         cameraSwipe.onCameraSwipe += MoveParallax;
 
-        foreach (var hops in cameraHops)
+        foreach (var hop in cameraHops)
         {
-            hops.OnCameraHopping += MoveParallax;
+            hop.OnCameraHopping += MoveParallax;
         }
 	}
 
@@ -37,8 +37,7 @@ public class ParallaxCameraEffect : MonoBehaviour
     {
         for (int i = 0; i < layers.Length; i++)
         {
-            int j = i + 1;
-            layers[i].transform.position += velocity * velocityMultiplier * j;
+            layers[i].transform.position += velocity * velocityMultiplier * (i + 1);
         }
     }
 
