@@ -38,24 +38,24 @@ namespace Utils
             string[] values = typeof(T).ToString().Split('.');
             string targetName = values[values.Length - 1];
 
-            T targetType = Resources.Load(targetName, typeof(T)) as T;
+            T asset = Resources.Load(targetName, typeof(T)) as T;
 
-            if (targetType == null)
+            if (asset == null)
             {
                 // Falls back to any loaded instance and takes the first if there are several.
                 // Throws if none exist.
-                T[] targetTypes = Resources.FindObjectsOfTypeAll<T>();
-                if (targetTypes.Length == 0)
+                T[] loadedAssets = Resources.FindObjectsOfTypeAll<T>();
+                if (loadedAssets.Length == 0)
                 {
                     throw new Exception("Unable to find a resource of type: " + typeof(T));
                 }
                 else
                 {
-                    targetType = targetTypes[0];
+                    asset = loadedAssets[0];
                 }
             }
 
-            return targetType;
+            return asset;
         }
     }
 }
