@@ -337,7 +337,7 @@ namespace Utils
         }
 
         [ContextMenu("Add The Animations")]
-        private void DoSomething()
+        private void AddAnimations()
         {
             int count = 0;
             foreach(Spine.Animation anim in skeletonAnimation.skeletonDataAsset.GetAnimationStateData().skeletonData.Animations)
